@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using System.Windows.Documents;
+
+namespace HlasovaniSVJ
+{
+    class UpravenyRun : Run
+    {
+        public List<Run> SeznamPuvodnichRadku = new List<Run>();
+    }
+}
