@@ -41,13 +41,18 @@ namespace KnihovnaDatovychTridHlasovaniSVJ
 			{
                 if (!oznameno) 
 				{
-                    MessageBox.Show("Došlo k překročení maximálního počtu jednotek pro licenci. Nové jednotky nad rámec licence nemohou být přidány!", "Upozornění", MessageBoxButton.OK, MessageBoxImage.Warning);
+                    UpozornitNaPrekroceni();
                     oznameno = true;
 
                 }
                 return;
 			}
             base.InsertItem(index, item);
+        }
+
+        private static void UpozornitNaPrekroceni()
+        {
+            MessageBox.Show("Došlo k překročení maximálního počtu jednotek pro licenci. Nové jednotky nad rámec licence nemohou být přidány!", "Upozornění", MessageBoxButton.OK, MessageBoxImage.Warning);
         }
     }
 }

@@ -456,28 +456,7 @@ namespace KnihovnaDatovychTridHlasovaniSVJ
                 // backup branch it always saves and returns true unless an exception is thrown.
                 if (otevritSaveDialog)
                 {
-                    Microsoft.Win32.SaveFileDialog saveFileDialog = new Microsoft.Win32.SaveFileDialog();
-
-                    // Default file name
-                    saveFileDialog.FileName = (Schuze.NazevSVJ.Trim() + " " + Schuze.DatumKonani.ToShortDateString().Replace(" ", ""))
-                        .Replace("/", "");
-                    // Default file extension
-                    saveFileDialog.DefaultExt = ".xml";
-
-                    // Filter files by extension
-                    saveFileDialog.Filter = "XML dokumenty (.xml)|*.xml";
-
-                    // Show save file dialog box
-                    bool? result = saveFileDialog.ShowDialog();
-
-                    // Process save file dialog box results
-                    if (result == true)
-                    {
-                        // Save document
-                        string filename = saveFileDialog.FileName;
-                        dokument.Save(filename);
-                        return true;
-                    }
+                    return UlozitPresDialog(Schuze, dokument);
                 }
                 else
                 {
@@ -497,14 +476,42 @@ namespace KnihovnaDatovychTridHlasovaniSVJ
                     dokument.Save(nazev);
                     return true;
                 }
-
-                return false;
             }
             catch (Exception e)
             {
                 ExceptionDispatchInfo.Capture(e).Throw();
                 throw;
             }
+        }
+
+        /// <summary>
+        ///     Uloží dokument do souboru vybraného v dialogu; vrací false, když uživatel dialog zruší.
+        /// </summary>
+        private static bool UlozitPresDialog(SVJschuze Schuze, XDocument dokument)
+        {
+            Microsoft.Win32.SaveFileDialog saveFileDialog = new Microsoft.Win32.SaveFileDialog();
+
+            // Default file name
+            saveFileDialog.FileName = (Schuze.NazevSVJ.Trim() + " " + Schuze.DatumKonani.ToShortDateString().Replace(" ", ""))
+                .Replace("/", "");
+            // Default file extension
+            saveFileDialog.DefaultExt = ".xml";
+
+            // Filter files by extension
+            saveFileDialog.Filter = "XML dokumenty (.xml)|*.xml";
+
+            // Show save file dialog box
+            bool? result = saveFileDialog.ShowDialog();
+
+            // Process save file dialog box results
+            if (result == true)
+            {
+                // Save document
+                string filename = saveFileDialog.FileName;
+                dokument.Save(filename);
+                return true;
+            }
+            return false;
         }
 
         /// <summary>
@@ -947,7 +954,7 @@ namespace KnihovnaDatovychTridHlasovaniSVJ
                             PocetJednotekHlasovaloProti++;
                         }
 
-                        if (ucastnikX.JakHlasoval == Ucastnik.Hlasovani.Zdrzel)
+                        if (ucastnikX.JakHlasoval == Ucastnik.Hlasovani.ZdrzelSe)
                         {
                             Ucastnik_hlasovani_zdrzel += Ucastnik_SVJ_dohromady;
                             PocetJednotekHlasovaloZdrzel++;
@@ -1067,7 +1074,7 @@ namespace KnihovnaDatovychTridHlasovaniSVJ
                     // Each kind of majority compares either the share of those present or the
                     // share of all units. Simple and half majorities need strictly more than 50.
                     // The other thresholds are inclusive.
-                    if (kteraotazka.JakSchvalit == Otazka.Kvorum.Jednoducha && kteraotazka.H_proZpritomnych > 50)
+                    if (kteraotazka.JakSchvalit == Otazka.Kvorum.PulPritomnych && kteraotazka.H_proZpritomnych > 50)
                     {
                         kteraotazka.U_schvaleno = true;
                     }
