@@ -130,13 +130,13 @@ namespace HlasovaniSVJ
                 // Barvy pro buttony
                 switch (this.UcastnikJednotky.JakHlasoval)
                 {
-                    case Ucastnik.Hlasovani.ProtiVsemuDalsiSDotazem:
+                    case Ucastnik.Hlasovani.Pro:
                         this.Background = System.Windows.Media.Brushes.GreenYellow;
                         break;
-                    case Ucastnik.Hlasovani.ProtiVsemu:
+                    case Ucastnik.Hlasovani.Proti:
                         this.Background = System.Windows.Media.Brushes.Red;
                         break;
-                    case Ucastnik.Hlasovani.Nehlasoval:
+                    case Ucastnik.Hlasovani.ZdrzelSe:
                         this.Background = SystemColors.ControlBrush;
                         break;
                     // když nemá žádný z podporovaných parametrů tak tlačítko nebude hlasovat

@@ -143,7 +143,7 @@ namespace HlasovaniSVJ
             {
                 var btn = sender as Button;
 
-                Ucastnik.Hlasovani pro = Ucastnik.Hlasovani.Zdrzel;
+                Ucastnik.Hlasovani pro = Ucastnik.Hlasovani.ZdrzelSe;
 
                 switch (btn.Name)
                 {
@@ -154,7 +154,7 @@ namespace HlasovaniSVJ
                         pro = Ucastnik.Hlasovani.Proti;
                         break;
                     case "VseZdrzelSe":
-                        pro = Ucastnik.Hlasovani.Zdrzel;
+                        pro = Ucastnik.Hlasovani.ZdrzelSe;
                         break;
                 }
 
@@ -165,7 +165,7 @@ namespace HlasovaniSVJ
                         if ((hlasovani.UcastnikID.ZastupovaneJednotky.Count > 0))
                             hlasovani.UcastnikID.JakHlasoval = pro;
                         else
-                            hlasovani.UcastnikID.JakHlasoval = Ucastnik.Hlasovani.Zdrzel;
+                            hlasovani.UcastnikID.JakHlasoval = Ucastnik.Hlasovani.ZdrzelSe;
                     }
                 }
             }
@@ -202,7 +202,7 @@ namespace HlasovaniSVJ
                         break;
                     case Key.D3:
                     case Key.NumPad3:
-                        usneseni.UcastnikID.JakHlasoval = Ucastnik.Hlasovani.Zdrzel;
+                        usneseni.UcastnikID.JakHlasoval = Ucastnik.Hlasovani.ZdrzelSe;
                         e.Handled = true;
                         break;
                 }

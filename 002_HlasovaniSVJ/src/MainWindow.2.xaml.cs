@@ -20,7 +20,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using Microsoft.Reporting.WinForms;
-using HlasovaniSVJ.ServiceWebSb;
 using System.ComponentModel.DataAnnotations;
 using KnihovnaDatovychTridHlasovaniSVJ;
 using log4net;
@@ -37,13 +36,6 @@ namespace HlasovaniSVJ
     /// </summary>
     public partial class MainWindow : Window
     {
-        public bool JeHlasovaniVyboru = false;
-        private Ucastnik vybrany_ucastnik;
-
-        public SVJschuze Schuze { get; set; }
-        public SVJschuze SchuzeJednotek { get; set; }
-        public SVJschuze SchuzeVyboru { get; set; }
-
         /// <summary>
         /// In a vote in writing (per rollam) the quorum options containing "Pritom" are hidden and
         /// disabled; otherwise every option is shown again. Items with no generated container are
@@ -129,10 +121,10 @@ namespace HlasovaniSVJ
                 if (Schuze.PerRollam)
                 {
                     // In a vote in writing a default quorum based on those present is not allowed,
-                    // so it falls back to Nadpoloviční.
-                    if (myMok.JakSchvalit.ToString().Contains("Přít"))
+                    // so it falls back to PulVsech.
+                    if (myMok.JakSchvalit.ToString().Contains("Pritom"))
                     {
-                        myMok.JakSchvalit = Otazka.Kvorum.Nadpoloviční;
+                        myMok.JakSchvalit = Otazka.Kvorum.PulVsech;
                     }
                 }
             }
@@ -268,7 +260,6 @@ namespace HlasovaniSVJ
             }
             return FunkceAplikace.Nacist_ze_souboru(doc, cesta);
         }
-        public ObservableCollection<LicenceSVJ> SeznamLicenci;
         private void Otevrit(string cesta = "")
         {
             try
@@ -624,16 +615,5 @@ namespace HlasovaniSVJ
                 log.ErrorFormat("Chyba při importu ze souboru SSB: ({0})", ex);
             }
         }
-
-        public Nahodne_cislo GeneratorCisel;
-        internal System.Windows.Controls.ComboBox cmbNazevSVJ;
-        internal System.Windows.Controls.TextBlock lblVlastniciJednotky;
-        internal System.Windows.Controls.DataGrid GridVlastniciJednotky;
-        internal System.Windows.Controls.DataGrid GridJednotky;
-        internal System.Windows.Controls.ComboBox cmbOtazky;
-        internal System.Windows.Controls.DataGrid GridJednotkyUcastniku;
-        internal System.Windows.Controls.DataGrid GridDostupneJednotkyUcastniku;
-
-        public static readonly ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
     }
 }

@@ -84,6 +84,25 @@ namespace HlasovaniSVJ
             }
         }
 
+        /// <summary>
+        /// Otevření importu z vloženého textu výpisu z katastru
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void MenuItem_Click_ImportKatastrText(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                log.InfoFormat("Menu ({0})", sender);
+                new ImportKatastr { Owner = this }.ShowDialog();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Chyba při otevření importu z výpisu katastru nemovitostí.", "Chyba", MessageBoxButton.OK, MessageBoxImage.Hand);
+                log.ErrorFormat("Chyba při otevření importu z výpisu katastru nemovitostí: ({0})", ex);
+            }
+        }
+
         #endregion
 
         #region Podkart
@@ -589,18 +608,18 @@ namespace HlasovaniSVJ
 
                 // Abstain is the default, so a button with any other name marks everyone as
                 // abstaining.
-                Ucastnik.Hlasovani jakHlasoval = Ucastnik.Hlasovani.ZDRZEL;
+                Ucastnik.Hlasovani jakHlasoval = Ucastnik.Hlasovani.ZdrzelSe;
 
                 switch (btn.Name)
                 {
                     case "VsePro":
-                        jakHlasoval = Ucastnik.Hlasovani.PRO;
+                        jakHlasoval = Ucastnik.Hlasovani.Pro;
                         break;
                     case "VseProti":
-                        jakHlasoval = Ucastnik.Hlasovani.PROTI;
+                        jakHlasoval = Ucastnik.Hlasovani.Proti;
                         break;
                     case "VseZdrzelSe":
-                        jakHlasoval = Ucastnik.Hlasovani.ZDRZEL;
+                        jakHlasoval = Ucastnik.Hlasovani.ZdrzelSe;
                         break;
                 }
 
@@ -622,7 +641,7 @@ namespace HlasovaniSVJ
                     }
                     else
                     {
-                        tU.JakHlasoval = Ucastnik.Hlasovani.ZDRZEL;
+                        tU.JakHlasoval = Ucastnik.Hlasovani.ZdrzelSe;
                     }
                 }
             }
@@ -760,17 +779,17 @@ namespace HlasovaniSVJ
                 {
                     case Key.NumPad1:
                     case Key.D1:
-                        selectedUcastnik.JakHlasoval = Ucastnik.Hlasovani.PRO;
+                        selectedUcastnik.JakHlasoval = Ucastnik.Hlasovani.Pro;
                         e.Handled = true;
                         break;
                     case Key.NumPad2:
                     case Key.D2:
-                        selectedUcastnik.JakHlasoval = Ucastnik.Hlasovani.PROTI;
+                        selectedUcastnik.JakHlasoval = Ucastnik.Hlasovani.Proti;
                         e.Handled = true;
                         break;
                     case Key.NumPad3:
                     case Key.D3:
-                        selectedUcastnik.JakHlasoval = Ucastnik.Hlasovani.ZDRZEL;
+                        selectedUcastnik.JakHlasoval = Ucastnik.Hlasovani.ZdrzelSe;
                         e.Handled = true;
                         break;
                 }

@@ -1,4 +1,3 @@
-using AresAPI;
 using CUZK_Library;
 using HlasovaniSVJ.sestavy;
 using KnihovnaDatovychTridHlasovaniSVJ;

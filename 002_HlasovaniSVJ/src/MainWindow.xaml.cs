@@ -83,6 +83,10 @@ namespace HlasovaniSVJ
             log4net.Config.XmlConfigurator.Configure();
             InitializeComponent();
             Title += " " + Assembly.GetExecutingAssembly().GetName().Version.ToString().TrimEnd('0').TrimEnd('.');
+            // obnov hlasování podle rolí (vytvoří schůzi, kterou pak NactiLicence pojmenuje)
+            if ((bool)Properties.Settings.Default["PosledneOtevrenyVybor"]) rbVybor.IsChecked = true;
+            else rbJednotky.IsChecked = true;
+
             // Licences must be loaded before the update check, because HttpPost sends the IC
             // numbers collected in SeznamLicenci.
             NactiLicence();
@@ -92,10 +96,6 @@ namespace HlasovaniSVJ
             if (SeznamLicenci.Count < 2)
                 buttonVyhledacLicenci.Visibility = System.Windows.Visibility.Collapsed;
 
-            // obnov hlasování podle rolí
-            if ((bool)Properties.Settings.Default["PosledneOtevrenyVybor"]) rbVybor.IsChecked = true;
-            else rbJednotky.IsChecked = true;
-            
             // umožni vypnutí řazení
             GridDostupneJednotkyUcastniku.Sorting += SortHandler;
             GridJednotkyUcastniku.Sorting += SortHandler;

@@ -564,9 +564,9 @@ namespace HlasovaniSVJ
                         buttonJednotka.UcastnikJednotky.JakHlasoval = Ucastnik.Hlasovani.Proti;
                         break;
                     case Ucastnik.Hlasovani.Proti:
-                        buttonJednotka.UcastnikJednotky.JakHlasoval = Ucastnik.Hlasovani.Zdrzel;
+                        buttonJednotka.UcastnikJednotky.JakHlasoval = Ucastnik.Hlasovani.ZdrzelSe;
                         break;
-                    case Ucastnik.Hlasovani.Zdrzel:
+                    case Ucastnik.Hlasovani.ZdrzelSe:
                         buttonJednotka.UcastnikJednotky.JakHlasoval = Ucastnik.Hlasovani.Pro;
                         break;
                 }

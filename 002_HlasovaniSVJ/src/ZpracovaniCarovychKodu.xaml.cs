@@ -58,7 +58,7 @@ namespace HlasovaniSVJ
                         this.jakHlasoval = Ucastnik.Hlasovani.Proti;
                         break;
                     case "radioButtonZdrzelSe":
-                        this.jakHlasoval = Ucastnik.Hlasovani.Zdrzel;
+                        this.jakHlasoval = Ucastnik.Hlasovani.ZdrzelSe;
                         break;
                     default:
                         break;
