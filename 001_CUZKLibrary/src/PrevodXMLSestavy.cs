@@ -1,4 +1,4 @@
-using DatoveTridyKatastru;
+using static CUZK_Library.DatoveTridyKatastru;
 using System.Collections.Generic;
 using System.Xml;
 
