@@ -223,10 +223,9 @@ namespace CUZK_Library
                             // Doubles the denominator of a joint-marital holding that shares the
                             // unit with other owners. Each spouse's half of a 1/3 share becomes
                             // 1/6, so the denominator "3" turns into "6" and the numerator stays
-                            // as read. A value that does not parse as a byte (empty, non-numeric
-                            // or above 255) is kept unchanged. The doubled result is a string and
-                            // is not limited to byte, so "200" becomes "400".
-                            vlastnik1.PodilJmenovatel = byte.TryParse(vlastnik1.PodilJmenovatel, out byte u) == false ? vlastnik1.PodilJmenovatel : (u * 2).ToString();
+                            // as read, and "200" becomes "400". A value that does not parse as a
+                            // number (empty or non-numeric) is kept unchanged.
+                            vlastnik1.PodilJmenovatel = int.TryParse(vlastnik1.PodilJmenovatel, out int u) == false ? vlastnik1.PodilJmenovatel : (u * 2).ToString();
                             // Both spouses get the same denominator, taken from the first spouse
                             // after doubling. Any denominator the second spouse read from its own
                             // PODIL is discarded here.
@@ -359,9 +358,9 @@ namespace CUZK_Library
                         {
                             // Same rule as for building units: a joint-marital holding after an
                             // earlier single or named owner gets its denominator doubled. 1/4
-                            // becomes 1/8 for each spouse, and text that does not parse as a byte
+                            // becomes 1/8 for each spouse, and text that does not parse as a number
                             // is kept as read.
-                            vlastnik1.PodilJmenovatel = byte.TryParse(vlastnik1.PodilJmenovatel, out byte u) == false ? vlastnik1.PodilJmenovatel : (u * 2).ToString();
+                            vlastnik1.PodilJmenovatel = int.TryParse(vlastnik1.PodilJmenovatel, out int u) == false ? vlastnik1.PodilJmenovatel : (u * 2).ToString();
                             vlastnik2.PodilJmenovatel = vlastnik1.PodilJmenovatel;
                         }
 

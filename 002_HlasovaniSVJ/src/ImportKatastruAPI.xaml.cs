@@ -18,7 +18,7 @@ using System.Windows.Media;
 using System.Xml;
 using CUZK_Library;
 using CUZK_Library.CiselnikReference;
-using CUZK_Library.DatoveTridyKatastru;
+using static CUZK_Library.DatoveTridyKatastru;
 using KnihovnaDatovychTridHlasovaniSVJ;
 using Microsoft.Win32;
 using MainWindow = HlasovaniSVJ.MainWindow;
@@ -315,7 +315,7 @@ namespace HlasovaniSVJ
 
                 var prevodSestav = new PrevodXMLSestavy();
                 var listVlastnictvi = HledaniListVlastnictvi.ListVlastnictviPresStavbu(kodCastiObce, cisloPopisne,
-                    CUZK_Library.ZiskatListVlastnictvi.TypStavby.Dum);
+                    CUZK_Library.ZiskatListVlastnictvi.TypStavby.CisloPopisne);
 
                 // The report is saved before parsing. The paid XML is then kept on disk even if
                 // the conversion below fails, and it can be loaded later with NacistXMLzeSouboru.
@@ -442,8 +442,8 @@ namespace HlasovaniSVJ
 
             // Only reports that were created or already charged have content that can be
             // downloaded.
-            if (stavSestavy.stavSestavy != StavSestavy.SestavaVytvorena &&
-               stavSestavy.stavSestavy != StavSestavy.SestavaZauctovana
+            if (stavSestavy.stavSestavy != StavSestavy.Zpracovano &&
+               stavSestavy.stavSestavy != StavSestavy.Zauctovano
                )
             {
                 MessageBox.Show("Nelze zpracovat list vlastnictví sestavy, která není zpracována nebo zaúčtována.",
@@ -456,7 +456,7 @@ namespace HlasovaniSVJ
 
             // A report that is created but not yet charged may become billable once it is loaded,
             // so the user confirms first.
-            if (stavSestavy.stavSestavy != StavSestavy.SestavaZauctovana)
+            if (stavSestavy.stavSestavy != StavSestavy.Zauctovano)
                 if (MessageBox.Show(
                         "List vlastnictví sestavy Vám katastrem doposud nebyl zaúčtován. Přejete si pokračovat v importu?",
                         "Upozornění",
