@@ -80,7 +80,7 @@ namespace KatastrServer
             try
             {
                 var pozadavek = XDocument.Load(kontext.Request.InputStream).Root.Element(Soap + "Body").Elements().First();
-                lock (sestavy) odpoved = Odpovedet(pozadavek);
+                lock (sestavy) odpoved = Odpovedet(pozadavek, kontext.Request.Headers["SOAPAction"].Trim('"'));
                 kontext.Response.StatusCode = 200;
             }
             catch (Exception ex)
@@ -96,12 +96,16 @@ namespace KatastrServer
             kontext.Response.Close();
         }
 
-        /// <summary>The answer to XyzRequest is XyzResponse in the same namespace.</summary>
-        XElement Odpovedet(XElement pozadavek)
+        /// <summary>
+        /// The answer to XyzRequest is XyzResponse in the namespace the client gave its request
+        /// element; the fields inside are in the service's types namespace, taken from the SOAPAction
+        /// (http://katastr.cuzk.cz/sestavy/seznamSestav: http://katastr.cuzk.cz/sestavy/types/v2.9).
+        /// </summary>
+        XElement Odpovedet(XElement pozadavek, string soapAction)
         {
-            XNamespace ns = pozadavek.Name.Namespace;
+            XNamespace ns = soapAction.Substring(0, soapAction.LastIndexOf('/')) + "/types/v2.9";
             string operace = pozadavek.Name.LocalName;
-            var odpoved = new XElement(ns + (operace.Substring(0, operace.Length - "Request".Length) + "Response"));
+            var odpoved = new XElement(pozadavek.Name.Namespace + (operace.Substring(0, operace.Length - "Request".Length) + "Response"));
             Func<string, string> hodnota = cesta => pozadavek.Descendants(ns + cesta).Select(e => e.Value).FirstOrDefault();
 
             switch (operace)
