@@ -50,6 +50,26 @@ namespace KnihovnaDatovychTridHlasovaniSVJ
             }
         }
 
+        /// <summary>
+        /// Cesta k souboru přílohy E-mailu
+        /// </summary>
+        public string Cesta { get; set; }
+
+        /// <summary>
+        /// Název souboru přílohy E-mailu
+        /// </summary>
+        public string Nazev { get; set; }
+
+        /// <summary>
+        /// Velikost přílohy E-mailu v kB
+        /// </summary>
+        public double Velikost { get; set; }
+
+        /// <summary>
+        /// Obsah souboru přílohy E-mailu
+        /// </summary>
+        public byte[] PrilohaByte { get; set; }
+
         #region Konstruktory
         /// <summary>
         /// Konstruktor

@@ -16,6 +16,7 @@ namespace HlasovaniSVJ.sestavy
     using System.IO;
     using System.Linq;
     using System.Security.Cryptography.X509Certificates;
+    using X509KeyUsageFlags = System.Security.Cryptography.X509Certificates.X509KeyUsageFlags;
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Input;
@@ -1147,45 +1148,4 @@ namespace HlasovaniSVJ.sestavy
 
         #endregion
     }
-
-    #region Objekt SMTP Server
-    /// <summary>
-    /// Třída pro collection automatických SMTP
-    /// </summary>
-    public class SmtpServer
-    {
-        /// <summary>
-        /// Název SMTP
-        /// </summary>
-        public string SmtpNazev { get; set; }
-
-        /// <summary>
-        /// Adresa SMTP
-        /// </summary>
-        public string SmtpAddress { get; set; }
-
-        /// <summary>
-        /// Port SMTP
-        /// </summary>
-        public int SmtpPort { get; set; }
-
-        /// <summary>
-        /// Obrázek logo
-        /// </summary>
-        public object SmtpImage { get; set; }
-
-        /// <summary>
-        /// Seznam domén
-        /// </summary>
-        public ObservableCollection<string> SmtpDomeny { get; set; } = new ObservableCollection<string>();
-
-        /// <summary>
-        /// Stringová metoda do textu
-        /// </summary>
-        public override string ToString()
-        {
-            return SmtpNazev;
-        }
-    }
-    #endregion
 }
