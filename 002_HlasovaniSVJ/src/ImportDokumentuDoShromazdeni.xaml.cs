@@ -33,10 +33,15 @@ namespace HlasovaniSVJ
         /// longer phrase must come before any shorter phrase it contains, e.g. "text usnesení:"
         /// before "usnesení:".
         /// </summary>
-        private string[] KolekceVyrazuProNazevBodu = new string[] { "název bodu:", "bod programu:", "název bodu programu:", "název:", "Název bodu:", "Bod programu:", "Název bodu programu:", "Název:" };
+        private string[] KolekceVyrazuProNazevBodu = new string[] { "název bodu:", "název bodu programu:", "bod programu:", "název:", "Název bodu:", "Název bodu programu:", "Bod programu:", "Název:" };
         private string[] KolekceVyrazuProObsahBodu = new string[] { "obsah bodu:", "obsah bodu programu:", "obsah:", "Obsah bodu:", "Obsah bodu programu:", "Obsah:" };
-        private string[] KolekceVyrazuProUsneseni = new string[] { "text usnesení:", "usnesení:", "návrh usnesení:", "text:", "Text usnesení:", "Usnesení:", "Návrh usnesení:", "Text:" };
+        private string[] KolekceVyrazuProUsneseni = new string[] { "text usnesení:", "návrh usnesení:", "usnesení:", "text:", "Text usnesení:", "Návrh usnesení:", "Usnesení:", "Text:" };
         private string[] KolekceVyrazuProKvorum = new string[] { "kvorum:", "kvórum:", "kvorum usnesení:", "kvórum usnesení:", "Kvorum:", "Kvórum:", "Kvorum usnesení:", "Kvórum usnesení:" };
+        /// <summary>
+        /// A quorum line such as "Kvórum usnesení: …" also contains "usnesení:", so it is not read
+        /// as a resolution.
+        /// </summary>
+        private bool JeRadekUsneseni(string textRadku) => KolekceVyrazuProUsneseni.Any(textRadku.Contains) && !KolekceVyrazuProKvorum.Any(textRadku.Contains);
         /// <summary>
         /// One entry per top-level paragraph. It holds the joined text plus the original Run
         /// objects, so found items can be recoloured in place.
@@ -685,7 +690,7 @@ namespace HlasovaniSVJ
                             }
                         }
 
-                        else if (KolekceVyrazuProUsneseni.Any(textRadku.Contains) && !naleznutoUsneseni)
+                        else if (JeRadekUsneseni(textRadku) && !naleznutoUsneseni)
                         {
                             naleznutNazevBodu = false;
                             naleznutPopisBodu = false;
@@ -739,7 +744,7 @@ namespace HlasovaniSVJ
                     string textRadku = radek.Text;
                     if (!textRadku.Contains("***"))
                     {
-                        if (KolekceVyrazuProUsneseni.Any(textRadku.Contains))
+                        if (JeRadekUsneseni(textRadku))
                         {
                             // Each resolution keyword line starts a new question, so several
                             // resolutions can belong to one item.

@@ -115,9 +115,9 @@ namespace HlasovaniSVJ
 
                 if (myMok == null) return;
 
-                // A new row gets a code one above the current maximum. Max throws if there are no
-                // resolutions, and the message box is then shown.
-                myMok.KodOtazky = Schuze.Otazky.Max(a => a.KodOtazky) + 1;
+                // A new row (no code yet) gets a code one above the current maximum. Max throws if
+                // there are no resolutions, and the message box is then shown.
+                if (myMok.KodOtazky == 0) myMok.KodOtazky = Schuze.Otazky.Max(a => a.KodOtazky) + 1;
                 if (Schuze.PerRollam)
                 {
                     // In a vote in writing a default quorum based on those present is not allowed,
@@ -472,10 +472,9 @@ namespace HlasovaniSVJ
                 PodlaziJednotky = data[3],                
             };
 
-            // In this layout the SJM marker is looked for in field 3 while names come from field
-            // 4. Both spouses get the same address, share and e-mail, and the second name is cut
-            // at the first comma.
-            if (data[3].Contains("SJM"))
+            // In this layout the SJM marker and the names are in field 4. Both spouses get the
+            // same address, share and e-mail, and the second name is cut at the first comma.
+            if (data[4].Contains("SJM"))
             {
                 j.VlastniciJednotky = new BindingList<Vlastnik>()
                 {

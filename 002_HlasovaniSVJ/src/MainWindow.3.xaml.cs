@@ -436,9 +436,7 @@ namespace HlasovaniSVJ
             {
                 log.InfoFormat("Menu ({0})", sender);
 
-                // With no unsaved changes the reset is done at once and the method returns, so the
-                // unit or committee assignment and the association name further down run only
-                // after the question was answered Yes or No.
+                // With unsaved changes the user is asked first; Cancel leaves the meeting as it is.
                 if (FunkceAplikace.DosloKeZmene)
                 {
                     MessageBoxResult ret = MessageBox.Show("Chcete před načtením uložit provedené změny?", "Dotaz", MessageBoxButton.YesNoCancel,
@@ -463,7 +461,6 @@ namespace HlasovaniSVJ
                 else
                 {
                     ProvedUvodniNastaveni();
-                    return;
                 }
 
                 ProvedUvodniNastaveni();

@@ -83,8 +83,8 @@ namespace HlasovaniSVJ
                     else if (format == ".docx")
                     {
                         // A DOCX file replaces the editor's Document object itself instead of
-                        // loading into the existing one.
-                        mainRTB.Document = PrevodWordNaFlowDocument(openFileDialog.FileName);
+                        // loading into the existing one; SetCurrentValue keeps the binding.
+                        mainRTB.SetCurrentValue(BindableRichTextBox.DocumentProperty, PrevodWordNaFlowDocument(openFileDialog.FileName));
                     }
                     else if (format == ".txt")
                     {

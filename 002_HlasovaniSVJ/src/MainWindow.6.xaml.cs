@@ -430,11 +430,10 @@ namespace HlasovaniSVJ
         {
             try
             {
-                // With exactly one question and nothing selected, the selection is set to index 1.
-                // This relies on the combo box holding one more entry than Otazky.
+                // With exactly one question and nothing selected, that question is selected.
                 if (this.Schuze.Otazky.Count == 1 && this.cmbOtazky.SelectedIndex < 0)
                 {
-                    this.cmbOtazky.SelectedIndex = 1;
+                    this.cmbOtazky.SelectedIndex = 0;
                 }
                 VizualizaceJednotek vizualizace_jednotek;
                 if (this.tabItemJednotky.IsSelected)

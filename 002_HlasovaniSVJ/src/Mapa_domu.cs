@@ -126,7 +126,9 @@ namespace HlasovaniSVJ
                 }
 
 
-                for (int i = NejnizsiPodlazi; i <= NejvyssiPodlazi; i++)
+                // Floors are placed from the highest down, so removing the row of an empty floor
+                // only shifts the rows of floors not yet placed.
+                for (int i = NejvyssiPodlazi; i >= NejnizsiPodlazi; i--)
                 {
                     Patro patro = new Patro { CisloPodlazi=i };
 

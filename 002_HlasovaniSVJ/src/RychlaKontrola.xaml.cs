@@ -148,14 +148,11 @@ namespace HlasovaniSVJ
                     // Find returns the first entry with matching owners, so with duplicate lines
                     // the first one's share is checked each time.
                     Jednotka jednotkaSeSpatnymPodilem = jednotkyKontroly.Find(x => x.SeznamVlastnikuJednotky.Contains(jednotkaKontroly.SeznamVlastnikuJednotky));
-                    // The share is reduced before the null check below, so that check never guards
-                    // this call.
-                    Tuple<long, long> podilJednotkyKontroly = FunkceAplikace.Kraceni_Zlomku(jednotkaSeSpatnymPodilem.PodilnaSVJCitatel, jednotkaSeSpatnymPodilem.PodilnaSVJJmenovatel);
                     if (jednotkaSeSpatnymPodilem != null)
                     {
-                        // Only numerators are compared after reducing, for example 2/4 and 1/2
-                        // both give 1 and match.
-                        if (podilJednotkyKontroly.Item1 != citatelPodiluVeSchuzi)
+                        Tuple<long, long> podilJednotkyKontroly = FunkceAplikace.Kraceni_Zlomku(jednotkaSeSpatnymPodilem.PodilnaSVJCitatel, jednotkaSeSpatnymPodilem.PodilnaSVJJmenovatel);
+                        // Both parts are compared after reducing, for example 2/4 and 1/2 match.
+                        if (podilJednotkyKontroly.Item1 != citatelPodiluVeSchuzi || podilJednotkyKontroly.Item2 != jmenovatelPodiluVeSchuzi)
                         {
                             jednotkySeSpatnymPodilem.Add(jednotkaSeSpatnymPodilem);
                         }

@@ -247,13 +247,15 @@ namespace HlasovaniSVJ
         {
             try
             {
+                // The entrance number is the text before "/", e.g. "3/12" gives entrance 3.
+                // Text that does not parse gives -1, so all such units fall into one group.
+                int CisloVchoduJednotky(Jednotka j) => int.TryParse(j.CisloJednotky.GetUntilOrEmpty("/"), out int result) ? result : -1;
+
                 // Nejprve najdu, jaké čísla mají jednotky před lomítkem
                 List<int> cislaVchodu = new List<int>();
                 foreach (Jednotka jednotka in SeznamVsechJednotek)
                 {
-                    // The entrance number is the text before "/", e.g. "3/12" gives entrance 3.
-                    // Text that does not parse gives -1, so all such units fall into one group.
-                    int cisloVchodu = int.TryParse(jednotka.CisloJednotky.GetUntilOrEmpty("/"), out int result) ? result : -1;
+                    int cisloVchodu = CisloVchoduJednotky(jednotka);
 
                     // Entrances keep the order in which their first unit appears in
                     // SeznamVsechJednotek, and that order sets their column order on the map.
@@ -273,10 +275,7 @@ namespace HlasovaniSVJ
                     // Projdu, jaké jednotky jsou zastupované
                     foreach (Jednotka jednotka in ZastupovaneJednotkyPriUneseni)
                     {
-                        // Units match an entrance by comparing text with the number's decimal
-                        // form, so "3/12" matches entrance 3 only when the part before "/" is
-                        // exactly "3".
-                        if (jednotka.CisloJednotky.GetUntilOrEmpty("/") == cisloVchodu.ToString())
+                        if (CisloVchoduJednotky(jednotka) == cisloVchodu)
                         {
                             seznamZastupovanychJednotekVeVchodu.Add(jednotka);
                         }
@@ -285,7 +284,7 @@ namespace HlasovaniSVJ
                     // Projdu, jaké jednotky jsou nezastupované
                     foreach (Jednotka jednotka in NezastupovaneJednotkyPriUneseni)
                     {
-                        if (jednotka.CisloJednotky.GetUntilOrEmpty("/") == cisloVchodu.ToString())
+                        if (CisloVchoduJednotky(jednotka) == cisloVchodu)
                         {
                             seznamNezastupovanychJednotekVeVchodu.Add(jednotka);
                         }
@@ -294,7 +293,7 @@ namespace HlasovaniSVJ
                     // Projdu seznam všech jednotek ve schůzi (zastupované i nezastupované jednotky)
                     foreach (Jednotka jednotka in SeznamVsechJednotek)
                     {
-                        if (jednotka.CisloJednotky.GetUntilOrEmpty("/") == cisloVchodu.ToString())
+                        if (CisloVchoduJednotky(jednotka) == cisloVchodu)
                         {
                             seznamVsechJednotekVeVchodu.Add(jednotka);
                         }
