@@ -867,6 +867,8 @@ namespace HlasovaniSVJ
                     if (zapisNahled.ShowDialog() == true)
                     {
                         TextRange range = new TextRange(mainRTB.Document.ContentStart, mainRTB.Document.ContentEnd);
+                        // The preview has read the stream to its end.
+                        file.Position = 0;
                         range.Load(file, DataFormats.Rtf);
                     }
                 }

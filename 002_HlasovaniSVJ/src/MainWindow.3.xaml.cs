@@ -94,7 +94,20 @@ namespace HlasovaniSVJ
             try
             {
                 log.InfoFormat("Menu ({0})", sender);
-                new ImportKatastr { Owner = this }.ShowDialog();
+                var importKatastr = new ImportKatastr { Owner = this };
+                importKatastr.ShowDialog();
+
+                // The pasted units are added to the meeting, each with its own copies of the
+                // owners pasted beside them.
+                foreach (Jednotka jednotka in importKatastr.NoveJednotky)
+                {
+                    foreach (Vlastnik vlastnik in importKatastr.NoviVlastnici)
+                    {
+                        jednotka.VlastniciJednotky.Add(new Vlastnik(vlastnik.Jmeno, vlastnik.Bydliste, vlastnik.PodilnaJednotceCitatel, vlastnik.PodilnaJednotceJmenovatel));
+                    }
+                    Schuze.Jednotky.Add(jednotka);
+                }
+                NastavDostupneJednotky();
             }
             catch (Exception ex)
             {
