@@ -23,8 +23,11 @@ namespace HlasovaniSVJ.sestavy
         /// </summary>
         protected bool TisknoutJednotliveDokumenty { get; set; }
 
-        protected Sestava(string titulek)
+        protected readonly SVJschuze schuze;
+
+        protected Sestava(string titulek, SVJschuze schuze = null)
         {
+            this.schuze = schuze;
             Title = titulek;
             Width = 900;
             Height = 700;
@@ -79,86 +82,54 @@ namespace HlasovaniSVJ.sestavy
 
     public class SeznamJednotek : Sestava
     {
-        private readonly SVJschuze schuze;
-
-        public SeznamJednotek(SVJschuze schuze) : base("Seznam jednotek")
-        {
-            this.schuze = schuze;
-        }
+        public SeznamJednotek(SVJschuze schuze) : base("Seznam jednotek", schuze) { }
 
         protected override void Naplnit(LocalReport report) => DataSestav.SeznamJednotek(report, schuze);
     }
 
     public class SeznamBoduProgramu : Sestava
     {
-        private readonly SVJschuze schuze;
-
-        public SeznamBoduProgramu(SVJschuze schuze) : base("Seznam bodů programu")
-        {
-            this.schuze = schuze;
-        }
+        public SeznamBoduProgramu(SVJschuze schuze) : base("Seznam bodů programu", schuze) { }
 
         protected override void Naplnit(LocalReport report) => DataSestav.SeznamBoduProgramu(report, schuze);
     }
 
     public class SeznamOtazek : Sestava
     {
-        private readonly SVJschuze schuze;
-
-        public SeznamOtazek(SVJschuze schuze) : base("Seznam usnesení")
-        {
-            this.schuze = schuze;
-        }
+        public SeznamOtazek(SVJschuze schuze) : base("Seznam usnesení", schuze) { }
 
         protected override void Naplnit(LocalReport report) => DataSestav.SeznamOtazek(report, schuze);
     }
 
     public class HlasovaciListky : Sestava
     {
-        private readonly SVJschuze schuze;
-
-        public HlasovaciListky(SVJschuze schuze) : base("Hlasovací lístky")
-        {
-            this.schuze = schuze;
-        }
+        public HlasovaciListky(SVJschuze schuze) : base("Hlasovací lístky", schuze) { }
 
         protected override void Naplnit(LocalReport report) => DataSestav.HlasovaciListky(report, schuze);
     }
 
     public class PrezencniListina : Sestava
     {
-        private readonly SVJschuze schuze;
-
-        public PrezencniListina(SVJschuze schuze) : base("Prezenční listina")
-        {
-            this.schuze = schuze;
-        }
+        public PrezencniListina(SVJschuze schuze) : base("Prezenční listina", schuze) { }
 
         protected override void Naplnit(LocalReport report) => DataSestav.PrezencniListina(report, schuze);
     }
 
     public class Protokol : Sestava
     {
-        private readonly SVJschuze schuze;
-
-        public Protokol(SVJschuze schuze) : base("Protokol o hlasování")
-        {
-            this.schuze = schuze;
-        }
+        public Protokol(SVJschuze schuze) : base("Protokol o hlasování", schuze) { }
 
         protected override void Naplnit(LocalReport report) => DataSestav.Protokol(report, schuze);
     }
 
     public class SeznamHlasovani : Sestava
     {
-        private readonly SVJschuze schuze;
         private readonly bool jeHlasovaniVyboru;
         private readonly Otazka otazka;
         private readonly RazeniPodle razeni;
 
-        public SeznamHlasovani(SVJschuze schuze, bool jeHlasovaniVyboru, Otazka otazka, RazeniPodle razeni) : base("Seznam hlasování")
+        public SeznamHlasovani(SVJschuze schuze, bool jeHlasovaniVyboru, Otazka otazka, RazeniPodle razeni) : base("Seznam hlasování", schuze)
         {
-            this.schuze = schuze;
             this.jeHlasovaniVyboru = jeHlasovaniVyboru;
             this.otazka = otazka;
             this.razeni = razeni;
@@ -169,13 +140,11 @@ namespace HlasovaniSVJ.sestavy
 
     public class HlasovaciListkySCarovymKodem : Sestava
     {
-        private readonly SVJschuze schuze;
         private readonly int pocet;
         private readonly bool? proProti;
 
-        public HlasovaciListkySCarovymKodem(SVJschuze schuze, int pocet, bool? proProti) : base("Hlasovací lístky s čárovým kódem")
+        public HlasovaciListkySCarovymKodem(SVJschuze schuze, int pocet, bool? proProti) : base("Hlasovací lístky s čárovým kódem", schuze)
         {
-            this.schuze = schuze;
             this.pocet = pocet;
             this.proProti = proProti;
         }
@@ -197,12 +166,10 @@ namespace HlasovaniSVJ.sestavy
     /// </summary>
     public class Pozvanka : Sestava
     {
-        private readonly SVJschuze schuze;
         private readonly PerRollamVlastnik vlastnik;
 
-        public Pozvanka(SVJschuze schuze, PerRollamVlastnik vlastnik) : base("Pozvánka")
+        public Pozvanka(SVJschuze schuze, PerRollamVlastnik vlastnik) : base("Pozvánka", schuze)
         {
-            this.schuze = schuze;
             this.vlastnik = vlastnik;
         }
 
@@ -224,15 +191,13 @@ namespace HlasovaniSVJ.sestavy
     /// </summary>
     public class PerRollam : Sestava
     {
-        private readonly SVJschuze schuze;
         private readonly PerRollamVlastnik vlastnik;
         private readonly bool tisknoutCaroveKody;
         private readonly bool seskupitJednotky;
         private readonly RazeniPodle razeni;
 
-        public PerRollam(SVJschuze schuze, bool tisknoutJednuSestavu, bool tisknoutCaroveKody, bool seskupitJednotky, RazeniPodle razeniPodle) : base("Hlasovací formulář per rollam")
+        public PerRollam(SVJschuze schuze, bool tisknoutJednuSestavu, bool tisknoutCaroveKody, bool seskupitJednotky, RazeniPodle razeniPodle) : base("Hlasovací formulář per rollam", schuze)
         {
-            this.schuze = schuze;
             this.tisknoutCaroveKody = tisknoutCaroveKody;
             this.seskupitJednotky = seskupitJednotky;
             razeni = razeniPodle;
