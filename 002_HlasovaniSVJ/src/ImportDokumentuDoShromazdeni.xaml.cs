@@ -35,7 +35,7 @@ namespace HlasovaniSVJ
         /// </summary>
         private string[] KolekceVyrazuProNazevBodu = new string[] { "název bodu:", "název bodu programu:", "bod programu:", "název:", "Název bodu:", "Název bodu programu:", "Bod programu:", "Název:" };
         private string[] KolekceVyrazuProObsahBodu = new string[] { "obsah bodu:", "obsah bodu programu:", "obsah:", "Obsah bodu:", "Obsah bodu programu:", "Obsah:" };
-        private string[] KolekceVyrazuProUsneseni = new string[] { "text usnesení:", "návrh usnesení:", "usnesení:", "text:", "Text usnesení:", "Návrh usnesení:", "Usnesení:", "Text:" };
+        private string[] KolekceVyrazuProUsneseni = new string[] { "text usnesení:", "návrh usnesení:", "Text usnesení:", "Návrh usnesení:", "usnesení:", "text:", "Usnesení:", "Text:" };
         private string[] KolekceVyrazuProKvorum = new string[] { "kvorum:", "kvórum:", "kvorum usnesení:", "kvórum usnesení:", "Kvorum:", "Kvórum:", "Kvorum usnesení:", "Kvórum usnesení:" };
         /// <summary>
         /// A quorum line such as "Kvórum usnesení: …" also contains "usnesení:", so it is not read
