@@ -125,9 +125,9 @@ namespace CUZK_Library
             {
                 JednotkaKatastr jednotkaKatastr = new JednotkaKatastr();
                 List<VlastnikKatastr> seznamSpoluvlastniku = new List<VlastnikKatastr>();
-                // Counts single and named owners starting from 1. It is only compared with 1, so a
-                // byte is enough. More than 254 such owners in one unit would wrap it round to 0.
-                byte spoluvlastnici = 1;
+                // The number of holdings in the unit. A joint-marital holding shares the unit with
+                // other owners when there is more than one, wherever it stands among them.
+                int spoluvlastnici = item.SelectNodes("VLASTNICTVI").Count;
 
                 jednotkaKatastr.CisloJednotky = item.SelectSingleNode("CISLO_JEDNOTKY/jednotka/jed_ident").InnerText;
                 jednotkaKatastr.CisloPopisne = item.SelectSingleNode("CISLO_JEDNOTKY/jednotka/cp_ident").InnerText;
@@ -171,7 +171,6 @@ namespace CUZK_Library
                         // JednotkaKatastr, rather than an empty list from here. Reassigning the
                         // same list on each pass does not change that.
                         jednotkaKatastr.SeznamSpoluvlastniku = seznamSpoluvlastniku;
-                        spoluvlastnici++;
                     }
                     else if (spolvlast.SelectSingleNode("VLA_IDENT/oprav_subjekt/bsm1_jmeno") != null)
                     {
@@ -212,12 +211,8 @@ namespace CUZK_Library
                             PodilJmenovatel = spolvlast.SelectSingleNode("PODIL").ChildNodes.Count == 0 ? "2" : spolvlast.SelectSingleNode("PODIL/jmenovatel").InnerText,
                         };
 
-                        // The counter starts at 1 and grows only after a single-person or
-                        // named-entity owner, never after a joint-marital one. The denominator is
-                        // therefore doubled only when such an owner came earlier in document
-                        // order. A joint-marital entry that comes first, or follows only other
-                        // joint-marital entries, keeps the denominator read from the XML.
-                        // Reordering the VLASTNICTVI nodes can change the result.
+                        // A joint-marital holding alone in its unit keeps the denominator read
+                        // from the XML; the order of the VLASTNICTVI nodes does not matter.
                         if (spoluvlastnici > 1)
                         {
                             // Doubles the denominator of a joint-marital holding that shares the
@@ -261,7 +256,6 @@ namespace CUZK_Library
 
                         seznamSpoluvlastniku.Add(vlastnik1);
                         jednotkaKatastr.SeznamSpoluvlastniku = seznamSpoluvlastniku;
-                        spoluvlastnici++;
                     }
                 }
 
@@ -273,9 +267,9 @@ namespace CUZK_Library
             {
                 JednotkaKatastr jednotkaKatastr = new JednotkaKatastr();
                 List<VlastnikKatastr> seznamSpoluvlastniku = new List<VlastnikKatastr>();
-                // A fresh counter per unit, so the doubling decision never depends on owners of
-                // another unit.
-                byte spoluvlastnici = 1;
+                // Counted per unit, so the doubling decision never depends on owners of another
+                // unit.
+                int spoluvlastnici = item.SelectNodes("VLASTNICTVI").Count;
 
                 jednotkaKatastr.CisloJednotky = item.SelectSingleNode("CISLO_JEDNOTKY/jednotka/jed_ident").InnerText;
                 jednotkaKatastr.CisloPopisne = item.SelectSingleNode("CISLO_JEDNOTKY/jednotka/cp_ident").InnerText;
@@ -311,7 +305,6 @@ namespace CUZK_Library
 
                         seznamSpoluvlastniku.Add(vlastnik1);
                         jednotkaKatastr.SeznamSpoluvlastniku = seznamSpoluvlastniku;
-                        spoluvlastnici++;
                     }
                     else if (spolvlast.SelectSingleNode("VLA_IDENT/oprav_subjekt/bsm1_jmeno") != null)
                     {
@@ -352,12 +345,10 @@ namespace CUZK_Library
                             PodilJmenovatel = spolvlast.SelectSingleNode("PODIL").ChildNodes.Count == 0 ? "2" : spolvlast.SelectSingleNode("PODIL/jmenovatel").InnerText,
                         };
 
-                        // The counter counts only single and named owners, so the doubling depends
-                        // on the order of the VLASTNICTVI nodes within the unit.
                         if (spoluvlastnici > 1)
                         {
-                            // Same rule as for building units: a joint-marital holding after an
-                            // earlier single or named owner gets its denominator doubled. 1/4
+                            // Same rule as for building units: a joint-marital holding beside
+                            // other owners gets its denominator doubled. 1/4
                             // becomes 1/8 for each spouse, and text that does not parse as a number
                             // is kept as read.
                             vlastnik1.PodilJmenovatel = int.TryParse(vlastnik1.PodilJmenovatel, out int u) == false ? vlastnik1.PodilJmenovatel : (u * 2).ToString();
@@ -391,7 +382,6 @@ namespace CUZK_Library
 
                         seznamSpoluvlastniku.Add(vlastnik1);
                         jednotkaKatastr.SeznamSpoluvlastniku = seznamSpoluvlastniku;
-                        spoluvlastnici++;
                     }
                 }
 

@@ -46,5 +46,22 @@ namespace HlasovaniSVJ.Tests
             Assert.Equal(new[] { "Pavel", "Hana" }, jednotka.SeznamSpoluvlastniku.Skip(1).Select(v => v.Jmeno));
             Assert.All(jednotka.SeznamSpoluvlastniku.Skip(1), v => Assert.Equal(("163", "600"), (v.PodilCitatel, v.PodilJmenovatel)));
         }
+
+        [Fact]
+        public void Manzele_pred_jinym_vlastnikem_maji_zdvojeny_jmenovatel_ve_stavbe_i_na_parcele()
+        {
+            // Unit 3 with the couple moved before the municipality, and a copy of it on a parcel.
+            var dokument = Sestava();
+            var jednotka = dokument.SelectSingleNode("//JEDNOTKA[CISLO_JEDNOTKY/jednotka/jed_ident='3']");
+            jednotka.InsertBefore(jednotka.LastChild, jednotka.SelectSingleNode("VLASTNICTVI"));
+            dokument.DocumentElement.AppendChild(dokument.CreateElement("POZEMKY")).AppendChild(dokument.CreateElement("PARCELA"))
+                .AppendChild(dokument.CreateElement("JEDNOTKY")).AppendChild(jednotka.CloneNode(true));
+
+            var jednotky = new PrevodXMLSestavy().XmlNaKolekciJednotek(dokument);
+
+            Assert.Equal(4, jednotky.Count);
+            Assert.All(jednotky.Skip(2), j => Assert.Equal(new[] { "Pavel 163/600", "Hana 163/600", "Obec Horka 137/300" },
+                j.SeznamSpoluvlastniku.Select(v => v.Jmeno + " " + v.PodilCitatel + "/" + v.PodilJmenovatel)));
+        }
     }
 }
