@@ -173,7 +173,7 @@ namespace CUZK_Library
             SeznamCastiObciResponseType response = client.seznamCastiObci(request.SeznamCastiObciRequest1);
 
             // zprava is the first server message, or null when the server sends none.
-            zprava = response.vysledek.FirstOrDefault();
+            zprava = response.vysledek?.FirstOrDefault();
 
             if (response.castObce != null)
             {

@@ -317,7 +317,7 @@ namespace CUZK_Library
                 catch (Exception)
                 {
                     Console.WriteLine("Získání sestavy selhalo.");
-                    return false;
+                    throw;
                 }
             }
         }
