@@ -13,9 +13,9 @@ namespace KnihovnaDatovychTridHlasovaniSVJ
         #region Properties Changed
         public event PropertyChangedEventHandler PropertyChanged;
         /// <summary>
-        /// This is private, so derived classes raise their own events for their own fields.
+        /// Derived classes raise this event for their own fields too.
         /// </summary>
-        private void NotifyPropertyChanged([CallerMemberName]string propertyName = "")
+        protected void NotifyPropertyChanged([CallerMemberName]string propertyName = "")
         {
             if (PropertyChanged != null)
             {

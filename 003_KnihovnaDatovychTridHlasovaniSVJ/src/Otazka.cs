@@ -385,6 +385,7 @@ namespace KnihovnaDatovychTridHlasovaniSVJ
                     // below, which recalculates only this one.
                     _jakschvalit = value;
                     NotifyPropertyChanged("JakSchvalit");
+                    FunkceAplikace.Nastav_Zmenu(true);
                     FunkceAplikace.UsnasenischopnostHlasovaniProcentaProVsechnyOtazky();
                 }
             }

@@ -9,21 +9,6 @@ namespace KnihovnaDatovychTridHlasovaniSVJ
     /// </summary>
     public class Vlastnik : Osoba
     {
-        #region Properties Changed
-        /// <summary>
-        /// This event hides Osoba's. Only Osoba implements INotifyPropertyChanged, so listeners
-        /// through the interface get Osoba's event, while the share setters here raise this one.
-        /// </summary>
-        public event PropertyChangedEventHandler PropertyChanged;
-        private void NotifyPropertyChanged([CallerMemberName]string propertyName = "")
-        {
-            if (PropertyChanged != null)
-            {
-                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
-            }
-        }
-        #endregion
-        
         // Položky Vlastníka
         private int _podilnaJednotceCitatel;
         /// <summary>

@@ -134,6 +134,23 @@ namespace HlasovaniSVJ.Tests
         }
 
         [Fact]
+        public void EditsReachBoundViewsAndMarkTheMeetingUnsaved()
+        {
+            // Views listen through the interface.
+            var vlastnik = new Vlastnik("Vlastník", "Ulice", 1, 2);
+            var zmeny = new System.Collections.Generic.List<string>();
+            ((System.ComponentModel.INotifyPropertyChanged)vlastnik).PropertyChanged += (s, e) => zmeny.Add(e.PropertyName);
+            vlastnik.PodilnaJednotceCitatel = 2;
+            vlastnik.PodilnaJednotceJmenovatel = 3;
+            Assert.Equal(new[] { "PodilnaJednotceCitatel", "PodilnaJednotceJmenovatel" }, zmeny);
+
+            var otazka = new Otazka();
+            FunkceAplikace.Nastav_Zmenu(false);
+            otazka.JakSchvalit = Otazka.Kvorum.TriPetinyVsech;
+            Assert.True(FunkceAplikace.DosloKeZmene);
+        }
+
+        [Fact]
         public void SubstituteMeetingIsQuorateFromFortyPercent()
         {
             SVJschuze schuze = SchuzeSJednotkami("SVJ Náhradní");
