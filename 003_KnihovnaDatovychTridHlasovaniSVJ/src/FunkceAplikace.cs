@@ -1258,7 +1258,9 @@ namespace KnihovnaDatovychTridHlasovaniSVJ
                         // FrameworkElement never matches when a name is given.
                         if (!(child is FrameworkElement frameworkElement) || frameworkElement.Name != childName)
                         {
-                            // If the child's name is set for search
+                            // If the child's name is set for search, go further down
+                            foundChild = FindChild<T>(child, childName);
+                            if (foundChild != null) break;
                             continue;
                         }
 
@@ -1329,11 +1331,12 @@ namespace KnihovnaDatovychTridHlasovaniSVJ
         /// <returns></returns>
         public static FlowDocument PrevodWordNaFlowDocument(string cesta)
         {
+            Package packageFile = null;
             try
             {
                 // Reads only the main part /word/document.xml of the package. Headers, footers,
                 // images and tables come through only as whatever paragraph text they contain.
-                Package packageFile = Package.Open(cesta);
+                packageFile = Package.Open(cesta, FileMode.Open, FileAccess.Read);
                 Uri uri = new Uri("/word/document.xml", UriKind.Relative);
 
                 XElement el = XElement.Load(new StreamReader(packageFile.GetPart(uri).GetStream()));
@@ -1363,22 +1366,21 @@ namespace KnihovnaDatovychTridHlasovaniSVJ
 
                     if (fontSize != null)
                     {
-                        // The raw sz value is assigned directly as the WPF font size, and
+                        // The sz value is in half-points; the WPF font size is in 1/96 inch.
                         // Double.Parse uses the current culture.
-                        r.FontSize = Double.Parse(fontSize.Value);
+                        r.FontSize = Double.Parse(fontSize.Value) / 2 * 96 / 72;
                     }
 
                     p.Inlines.Add(r);
                     wordFlowDocument.Blocks.Add(p);
                 }
-                // The package is closed only on this path. When an exception occurs, it stays open
-                // until finalization.
                 packageFile.Close();
 
                 return wordFlowDocument;
             }
             catch (Exception e)
             {
+                packageFile?.Close();
                 ExceptionDispatchInfo.Capture(e).Throw();
                 throw;
             }
