@@ -483,9 +483,9 @@ namespace HlasovaniSVJ
                 var cIndex = dg.Items.IndexOf(dg.CurrentItem);
 
                 // ContainerFromIndex returns null for a row that is virtualised or not yet
-                // generated; that case ends up in the catch block.
+                // generated; such a row is not being edited.
                 var row = (DataGridRow)dg.ItemContainerGenerator.ContainerFromIndex(cIndex);
-                if (e.Key == Key.Delete && !row.IsEditing)
+                if (e.Key == Key.Delete && row?.IsEditing != true)
                 {
                     var bodProgramu = dg.CurrentCell.Item as BodProgramuSchuze;
 
@@ -536,7 +536,9 @@ namespace HlasovaniSVJ
             if (focusedElement is TextBox textBox)
             {
                 //Pokud je text box v dataGridu
-                if (textBox.Parent is DataGridCell grid)
+                // A cell in edit mode has this text box itself as its content; it is edited below
+                // like any other text box.
+                if (textBox.Parent is DataGridCell grid && grid.Content != textBox)
                 {
                     if (grid.IsReadOnly)
                     {

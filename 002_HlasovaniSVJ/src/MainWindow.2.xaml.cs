@@ -399,9 +399,9 @@ namespace HlasovaniSVJ
             {
                 string[] inputData = null;
                 // The file is read with the system ANSI code page (Encoding.Default), so a UTF-8
-                // export with non-ASCII names would be misread; any extension other than ".txt" is
-                // read as ".csv".
-                if (Path.GetExtension(fileName) == ".txt")
+                // export with non-ASCII names would be misread; any extension other than ".txt" (in
+                // any case) is read as ".csv".
+                if (string.Equals(Path.GetExtension(fileName), ".txt", StringComparison.OrdinalIgnoreCase))
                 {
                     inputData = File.ReadAllLines(Path.ChangeExtension(fileName, ".txt"), System.Text.Encoding.Default);
                 }

@@ -82,7 +82,8 @@ namespace HlasovaniSVJ
         {
             log4net.Config.XmlConfigurator.Configure();
             InitializeComponent();
-            Title += " " + Assembly.GetExecutingAssembly().GetName().Version.ToString().TrimEnd('0').TrimEnd('.');
+            Version verze = Assembly.GetExecutingAssembly().GetName().Version;
+            Title += " " + verze.ToString(verze.Revision == 0 ? 3 : 4);
             // obnov hlasování podle rolí (vytvoří schůzi, kterou pak NactiLicence pojmenuje)
             if ((bool)Properties.Settings.Default["PosledneOtevrenyVybor"]) rbVybor.IsChecked = true;
             else rbJednotky.IsChecked = true;
