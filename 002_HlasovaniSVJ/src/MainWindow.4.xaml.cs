@@ -66,12 +66,11 @@ namespace HlasovaniSVJ
 
                 if (openFileDialog.ShowDialog() == true)
                 {
-                    // Extensions are compared exactly. A file whose extension differs only in
-                    // letter case matches no branch, and nothing is loaded.
-                    string format = Path.GetExtension(openFileDialog.FileName);
+                    // Extensions are compared in lower case, as the dialog filter accepts any case.
+                    string format = Path.GetExtension(openFileDialog.FileName).ToLowerInvariant();
                     if (format == ".rtf")
                     {
-                        using (FileStream fileStream = new FileStream(openFileDialog.FileName, FileMode.Open))
+                        using (FileStream fileStream = new FileStream(openFileDialog.FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                         {
                             TextRange textRange = new TextRange(mainRTB.Document.ContentStart, mainRTB.Document.ContentEnd);
                             // Loading into a range spanning the whole document replaces all
@@ -88,7 +87,7 @@ namespace HlasovaniSVJ
                     }
                     else if (format == ".txt")
                     {
-                        using (FileStream fileStream = new FileStream(openFileDialog.FileName, FileMode.Open))
+                        using (FileStream fileStream = new FileStream(openFileDialog.FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                         {
                             TextRange textRange = new TextRange(mainRTB.Document.ContentStart, mainRTB.Document.ContentEnd);
                             textRange.Load(fileStream, DataFormats.Text);

@@ -408,6 +408,11 @@ namespace HlasovaniSVJ
 			progressWindow.Close();
 			progressWindow.progressBarNacitani.Value = 0f;
 			Mouse.OverrideCursor = null;
+			if (e.Error != null)
+			{
+				System.Windows.MessageBox.Show("Chyba při vložení automatického zápisu.", "Chyba", MessageBoxButton.OK, MessageBoxImage.Error);
+				log.ErrorFormat("Chyba při vložení automatického zápisu: ({0})", e.Error);
+			}
 		}
 
 		/// <summary>
@@ -444,8 +449,8 @@ namespace HlasovaniSVJ
 		{
 			try
 			{
-				// The guard keeps line height from going below zero; the smallest result is 0.
-				if (Settings.Default.ZapisRadkovani >= 5)
+				// The guard keeps line height above zero, which a line height must be.
+				if (Settings.Default.ZapisRadkovani > 5)
 				{
 					double value = Settings.Default.ZapisRadkovani;
 					value -= 5;

@@ -161,8 +161,8 @@ namespace HlasovaniSVJ
                     }
                 }
 
-                // Pokud je více členů výboru než jednotek, pak vytvoří novou jednotku
-                if (this.SchuzeVyboru.Jednotky.Count < seznamClenuVyboru.Count)
+                // Pokud některý člen výboru nemá jednotku, pak pro něj vytvoří novou jednotku
+                if (seznamClenuVyboru.Except(this.SchuzeVyboru.Jednotky.Select(j => j.VlastniciJednotky[0].Jmeno)).Any())
                 {
                     // Each committee member missing from the units becomes a new unit with a
                     // single owner holding the whole share (1/1). A name matches only when it
@@ -344,8 +344,7 @@ namespace HlasovaniSVJ
                     {
                         // When the selection is empty and there is no paragraph, a new paragraph
                         // carries the font so the next text typed gets it. Inside a paragraph, an
-                        // empty Run is added to the block around the caret and the caret is moved
-                        // into that run.
+                        // empty Run is inserted at the caret and the caret is moved into that run.
                         if (target.Selection.Start.Paragraph == null)
                         {
                             var para = new Paragraph();
@@ -360,10 +359,8 @@ namespace HlasovaniSVJ
                             Block curBlock = target.Document.Blocks.Where(x => x.ContentStart.CompareTo(curCaret) == -1 && x.ContentEnd.CompareTo(curCaret) == 1).FirstOrDefault();
                             if (curBlock != null)
                             {
-                                Paragraph para = curBlock as Paragraph;
-                                var run = new Run();
+                                var run = new Run(String.Empty, curCaret);
                                 run.FontFamily = value;
-                                para.Inlines.Add(run);
                                 target.CaretPosition = run.ElementStart;
                             }
                         }
@@ -738,8 +735,8 @@ namespace HlasovaniSVJ
                     this.vybrany_ucastnik.ZastupovaneJednotky.Add(jednotka);
                 }
                 this.NastavDostupneJednotky();
-                // The quorum is recalculated for the selected question. A SelectedIndex of -1
-                // throws here after the units have already been assigned.
+                // The quorum is recalculated for the selected question, if one is selected.
+                if (this.cmbOtazky.SelectedIndex < 0) return;
                 FunkceAplikace.UsnasenischopnostHlasovaniProcenta(this.Schuze.Otazky[this.cmbOtazky.SelectedIndex]);
 
             }
