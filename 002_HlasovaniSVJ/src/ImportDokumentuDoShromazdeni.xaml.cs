@@ -277,11 +277,8 @@ namespace HlasovaniSVJ
                                 newRun.FontFamily = value;
                                 //do odstavce se přidá nový run
                                 para.Inlines.Add(newRun);
-                                if (!string.IsNullOrEmpty(newRun.Text))
-                                {
-                                    //poté se přesune na konec tohoto runu, aby mohl pokračovat v psaní
-                                    target.CaretPosition = newRun.ElementEnd;
-                                }
+                                //poté se přesune na konec tohoto runu, aby mohl pokračovat v psaní
+                                target.CaretPosition = newRun.ContentEnd;
                             };
                         }
                     }
@@ -364,10 +361,10 @@ namespace HlasovaniSVJ
                     // typing stays off until the next Overit.
                     ByloProvedenoOvereni = false;
 
-                    string pripona = Path.GetExtension(ofd.FileName);
+                    string pripona = Path.GetExtension(ofd.FileName).ToLower();
                     if (pripona == ".rtf")
                     {
-                        using (FileStream fileStream = new FileStream(ofd.FileName, FileMode.Open))
+                        using (FileStream fileStream = new FileStream(ofd.FileName, FileMode.Open, FileAccess.Read))
                         {
                             TextRange content = new TextRange(mainRTB.Document.ContentStart, mainRTB.Document.ContentEnd);
                             // Loading into the full-document range replaces all existing editor
@@ -385,7 +382,7 @@ namespace HlasovaniSVJ
 
                     else if (pripona == ".txt")
                     {
-                        using (FileStream fileStream = new FileStream(ofd.FileName, FileMode.Open))
+                        using (FileStream fileStream = new FileStream(ofd.FileName, FileMode.Open, FileAccess.Read))
                         {
                             TextRange content = new TextRange(mainRTB.Document.ContentStart, mainRTB.Document.ContentEnd);
                             content.Load(fileStream, DataFormats.Text);
@@ -415,6 +412,7 @@ namespace HlasovaniSVJ
                 // print then never alters the page settings of the document shown in the editor.
                 MemoryStream stream = new MemoryStream();
                 sourceContent.Save(stream, DataFormats.Xaml);
+                stream.Position = 0;
 
                 FlowDocument clonedDocDynamic = new FlowDocument();
                 // Margins in device-independent units (1/96 inch): 92.598 ≈ 24.5 mm left and
@@ -640,7 +638,7 @@ namespace HlasovaniSVJ
                             string nalezenyVyraz = KolekceVyrazuProNazevBodu.Where(stringToCheck => textRadku.Contains(stringToCheck)).First();
                             // The keyword is removed wherever it occurs in the line, not only at
                             // its start. The first letter of the rest is then capitalised.
-                            bodProgramu.NazevProgramu += textRadku.Replace(nalezenyVyraz, "");
+                            bodProgramu.NazevProgramu += textRadku.Replace(nalezenyVyraz, "").TrimStart();
                             if (!string.IsNullOrEmpty(bodProgramu.NazevProgramu))
                             {
                                 bodProgramu.NazevProgramu = char.ToUpper(bodProgramu.NazevProgramu[0]) + bodProgramu.NazevProgramu.Substring(1);
@@ -668,7 +666,7 @@ namespace HlasovaniSVJ
                             naleznutPopisBodu = true;
                             naleznutNazevBodu = false;
                             string nalezenyVyraz = KolekceVyrazuProObsahBodu.Where(stringToCheck => textRadku.Contains(stringToCheck)).First();
-                            bodProgramu.TextProgramu += textRadku.Replace(nalezenyVyraz, "");
+                            bodProgramu.TextProgramu += textRadku.Replace(nalezenyVyraz, "").TrimStart();
 
                             if (!string.IsNullOrEmpty(bodProgramu.TextProgramu))
                             {
@@ -752,7 +750,7 @@ namespace HlasovaniSVJ
                             naleznutoUsneseni = true;
                             naleznutKvorum = false;
                             string nalezenyVyraz = KolekceVyrazuProUsneseni.Where(stringToCheck => textRadku.Contains(stringToCheck)).First();
-                            usneseni.TextOtazky += textRadku.Replace(nalezenyVyraz, "");
+                            usneseni.TextOtazky += textRadku.Replace(nalezenyVyraz, "").TrimStart();
                             if (!string.IsNullOrEmpty(usneseni.TextOtazky))
                             {
                                 usneseni.TextOtazky = char.ToUpper(usneseni.TextOtazky[0]) + usneseni.TextOtazky.Substring(1);
@@ -861,7 +859,7 @@ namespace HlasovaniSVJ
                 // The sample is expected in a "priklad" folder next to the executable. If it is
                 // missing, opening it throws and the error message is shown.
                 string cestaDokumentu = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\priklad\Priklad_import.rtf";
-                using (var file = new FileStream(cestaDokumentu, FileMode.Open))
+                using (var file = new FileStream(cestaDokumentu, FileMode.Open, FileAccess.Read))
                 {
                     ZapisNahled zapisNahled = new ZapisNahled(file);
                     if (zapisNahled.ShowDialog() == true)
