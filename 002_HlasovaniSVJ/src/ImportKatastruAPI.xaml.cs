@@ -592,7 +592,19 @@ namespace HlasovaniSVJ
                 SeznamJednotek = new ObservableCollection<JednotkaKatastr>(
                     prevodSestav.XmlNaKolekciJednotek(xmlDocument));
 
+                if (SeznamJednotek.Count == 0)
+                {
+                    MessageBox.Show("List vlastnictví neobsahuje žádné jednotky.",
+                        "Jednotky",
+                        MessageBoxButton.OK,
+                        MessageBoxImage.Exclamation,
+                        MessageBoxResult.OK);
+
+                    return;
+                }
+
                 PrevestJednotkyDoHlasovani();
+                JeImportDokoncen = true;
 
                 Close();
             }
