@@ -30,6 +30,8 @@ namespace HlasovaniSVJ
             {
                 try
                 {
+                    client.DownloadProgressChanged -= Client_DownloadProgressChanged;
+                    client.DownloadFileCompleted -= Client_DownloadFileCompleted;
                     client.DownloadProgressChanged += Client_DownloadProgressChanged;
                     client.DownloadFileCompleted += Client_DownloadFileCompleted;
                     client.DownloadFileAsync(new Uri(@"https://updates.example/files/InstalaceHlasovaniSVJ.msi"), localFileName);

@@ -16,7 +16,8 @@ namespace HlasovaniSVJ
             try
             {
                 this.InitializeComponent();
-                this.txtVerze.Text = "verze " + Assembly.GetExecutingAssembly().GetName().Version.ToString().TrimEnd('0').TrimEnd('.');
+                Version verze = Assembly.GetExecutingAssembly().GetName().Version;
+                this.txtVerze.Text = "verze " + verze.ToString(verze.Revision == 0 ? 3 : 4);
             }
             catch (Exception exc)
             {
