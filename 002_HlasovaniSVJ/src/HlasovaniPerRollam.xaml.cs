@@ -94,7 +94,7 @@ namespace HlasovaniSVJ
         {
             try
             {
-                if (comboBoxUcastnik.SelectedIndex < comboBoxUcastnik.Items.Count)
+                if (comboBoxUcastnik.SelectedIndex < comboBoxUcastnik.Items.Count - 1)
                     comboBoxUcastnik.SelectedIndex++;
             }
             catch (Exception ex)
@@ -246,7 +246,7 @@ namespace HlasovaniSVJ
             {
                 if (e.Key == Key.Add)
                 {
-                    var novyIndex = comboBoxUcastnik.SelectedIndex + 1 > comboBoxUcastnik.Items.Count ? comboBoxUcastnik.Items.Count : comboBoxUcastnik.SelectedIndex + 1;
+                    var novyIndex = comboBoxUcastnik.SelectedIndex + 1 > comboBoxUcastnik.Items.Count - 1 ? comboBoxUcastnik.Items.Count - 1 : comboBoxUcastnik.SelectedIndex + 1;
 
                     comboBoxUcastnik.SelectedIndex = novyIndex;
                 }
