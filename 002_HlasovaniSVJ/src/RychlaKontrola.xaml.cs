@@ -127,27 +127,29 @@ namespace HlasovaniSVJ
                 // The meeting is read from the application's main window, which must be a
                 // MainWindow with a loaded Schuze.
                 var jednotkySchuze = ((MainWindow)Application.Current.MainWindow).Schuze.Jednotky;
+                // Owners are matched by whole names, so "Novák" does not match "Nováková".
+                bool ObsahujeVlastniky(Jednotka jednotka, Jednotka vzor) => (", " + jednotka.SeznamVlastnikuJednotky + ", ").Contains(", " + vzor.SeznamVlastnikuJednotky + ", ");
                 var jednotkySeSpatnymPodilem = new List<Jednotka>();
                 foreach (var jednotkaKontroly in jednotkyKontroly)
                 {
                     long citatelPodiluVeSchuzi = 0;
-                    long jmenovatelPodiluVeSchuzi = 0;
+                    long jmenovatelPodiluVeSchuzi = 1;
                     Tuple<long, long> podil = new Tuple<long, long>(0, 0);
-                    // All meeting units whose owner list contains this entry's owners are summed.
-                    // The denominator is taken from the last match only, so mixed denominators are
-                    // not combined.
-                    foreach (var jednotka in jednotkySchuze.Where(x => x.SeznamVlastnikuJednotky.Contains(jednotkaKontroly.SeznamVlastnikuJednotky)))
+                    // All meeting units whose owner list contains this entry's owners are summed
+                    // as fractions, so mixed denominators are combined.
+                    foreach (var jednotka in jednotkySchuze.Where(x => ObsahujeVlastniky(x, jednotkaKontroly)))
                     {
-                        citatelPodiluVeSchuzi += jednotka.PodilnaSVJCitatel;
-                        jmenovatelPodiluVeSchuzi = jednotka.PodilnaSVJJmenovatel;
+                        podil = FunkceAplikace.Kraceni_Zlomku(citatelPodiluVeSchuzi * jednotka.PodilnaSVJJmenovatel + jednotka.PodilnaSVJCitatel * jmenovatelPodiluVeSchuzi, jmenovatelPodiluVeSchuzi * jednotka.PodilnaSVJJmenovatel);
+                        citatelPodiluVeSchuzi = podil.Item1;
+                        jmenovatelPodiluVeSchuzi = podil.Item2;
                     }
-                    // With no matching unit this reduces 0/0.
+                    // With no matching unit this reduces 0/1.
                     podil = FunkceAplikace.Kraceni_Zlomku(citatelPodiluVeSchuzi, jmenovatelPodiluVeSchuzi);
                     citatelPodiluVeSchuzi = podil.Item1;
                     jmenovatelPodiluVeSchuzi = podil.Item2;
                     // Find returns the first entry with matching owners, so with duplicate lines
                     // the first one's share is checked each time.
-                    Jednotka jednotkaSeSpatnymPodilem = jednotkyKontroly.Find(x => x.SeznamVlastnikuJednotky.Contains(jednotkaKontroly.SeznamVlastnikuJednotky));
+                    Jednotka jednotkaSeSpatnymPodilem = jednotkyKontroly.Find(x => ObsahujeVlastniky(x, jednotkaKontroly));
                     if (jednotkaSeSpatnymPodilem != null)
                     {
                         Tuple<long, long> podilJednotkyKontroly = FunkceAplikace.Kraceni_Zlomku(jednotkaSeSpatnymPodilem.PodilnaSVJCitatel, jednotkaSeSpatnymPodilem.PodilnaSVJJmenovatel);
@@ -163,7 +165,7 @@ namespace HlasovaniSVJ
                     // Every meeting unit whose owner list contains a flagged owner is listed for
                     // correction, so one line can flag several units. The list is not cleared
                     // here, so repeated runs add to it.
-                    if (jednotkySeSpatnymPodilem.Any(x => jednotka.SeznamVlastnikuJednotky.Substring(0).Contains(x.SeznamVlastnikuJednotky)))
+                    if (jednotkySeSpatnymPodilem.Any(x => ObsahujeVlastniky(jednotka, x)))
                     {
                         JmenaVlastnikuNaOpravu.Add(jednotka);
                     }
