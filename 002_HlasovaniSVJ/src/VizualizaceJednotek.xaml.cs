@@ -770,8 +770,12 @@ namespace HlasovaniSVJ
                     {
                         buttonJednotkaVeVchodu.JeAktivniHlasovat = false;
 
-                        // Odstranění účastníka hlasování pokud existuje
-                        KteraOtazka.Ucastnici.Remove(buttonJednotkaVeVchodu.UcastnikJednotky);
+                        // Odstranění účastníka hlasování pokud existuje a nezastupuje další jednotky,
+                        // jinak mu tuto jednotku pouze odeberu
+                        if (buttonJednotkaVeVchodu.UcastnikJednotky.ZastupovaneJednotky.Count == 1)
+                            KteraOtazka.Ucastnici.Remove(buttonJednotkaVeVchodu.UcastnikJednotky);
+                        else
+                            buttonJednotkaVeVchodu.UcastnikJednotky.ZastupovaneJednotky.Remove(buttonJednotkaVeVchodu.KteraJednotka);
 
                         // The unit gets a fresh single-unit participant built from its first
                         // owner, so including it later adds it on its own. A unit with no owners
