@@ -156,6 +156,7 @@ namespace HlasovaniSVJ.sestavy
                 ev.PageBounds.Height);
             ev.Graphics.FillRectangle(Brushes.White, adjustedRect);
             ev.Graphics.DrawImage(pageImage, adjustedRect);
+            pageImage.Dispose();
             m_currentPageIndex++;
             // Printing stops after the last stream; PrintPage fires once per stream.
             ev.HasMorePages = m_currentPageIndex < SeznamDokumentu.Count;
@@ -166,13 +167,14 @@ namespace HlasovaniSVJ.sestavy
             try
             {
                 // OpenOrCreate creates an empty file when the path does not exist. Exclusive
-                // sharing fails with IOException when another process holds the file open.
+                // sharing fails with a sharing or lock violation when another process holds the
+                // file open; any other IO error passes on to the caller.
                 using (FileStream stream = File.Open(path, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None))
                 {
                     stream.Close();
                 }
             }
-            catch (IOException)
+            catch (IOException ex) when ((ex.HResult & 0xFFFF) == 32 || (ex.HResult & 0xFFFF) == 33)
             {
                 return true;
             }

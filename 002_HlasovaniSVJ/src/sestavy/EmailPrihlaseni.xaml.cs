@@ -491,7 +491,7 @@ namespace HlasovaniSVJ.sestavy
 
                 // Excluded owners have already been removed from SeznamVlastniku and unchecked, so
                 // only visible, checked rows are sent.
-                foreach (var vlastnik in SeznamVlastniku)
+                foreach (var vlastnik in SeznamVlastniku.ToList())
                 {
                     if (vlastnik.JeVybran)
                     {
@@ -535,12 +535,14 @@ namespace HlasovaniSVJ.sestavy
                                 // attachment.
                                 pozvanka = new Pozvanka(KteraSchuze, null);
                                 priloha = pozvanka.VratitPDF(KteraSchuze, vlastnik);
+                                pozvanka.Close();
                                 data = prilohaMailu.Attachments.Add("Pozvanka.pdf", priloha);
                             }
                             else
                             {
                                 perRollam = new PerRollam(KteraSchuze, null, TisknoutCaroveKody);
                                 priloha = perRollam.VratitPDF(KteraSchuze, vlastnik, TisknoutCaroveKody);
+                                perRollam.Close();
                                 data = prilohaMailu.Attachments.Add("Hlasovaci_formular.pdf", priloha);
                             }
 
@@ -724,11 +726,11 @@ namespace HlasovaniSVJ.sestavy
                 }
                 client.Send(message);
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is MailKit.CommandException || ex is MailKit.ProtocolException || ex is IOException))
             {
-                // Every failure in the signed path becomes an ArgumentException, including
-                // connection and SMTP errors during Send. The worker therefore reports it through
-                // its general catch with this message.
+                // A signing failure becomes an ArgumentException, which the worker reports
+                // through its general catch with this message. Connection and SMTP errors during
+                // Send pass on unchanged to the worker's type-specific catches.
                 throw new ArgumentException("Byl zvolen neplatný certifikát: " + ex.Message);
             }
         }
@@ -884,9 +886,9 @@ namespace HlasovaniSVJ.sestavy
         /// </summary>
         private X509Certificate2 OtevreniCertifikatu()
         {
-            // This constructor opens the personal ("My") store of the local machine.
+            // This constructor opens the personal ("My") store of the current user.
             // OpenExistingOnly fails instead of creating a missing store.
-            X509Store store = new X509Store(StoreLocation.LocalMachine);
+            X509Store store = new X509Store(StoreLocation.CurrentUser);
             store.Open(OpenFlags.OpenExistingOnly);
 
             // Cancelling the dialog returns an empty collection. The method then returns null, and

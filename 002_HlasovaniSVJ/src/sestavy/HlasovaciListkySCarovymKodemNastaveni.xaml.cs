@@ -59,7 +59,14 @@ namespace HlasovaniSVJ.sestavy
         return;
       }
 
-      NumValue = System.Convert.ToInt16(txtNum.Text);
+      // Pasted text or a number above 32767 puts back the last count.
+      if (!short.TryParse(txtNum.Text, out short pocet))
+      {
+        txtNum.Text = NumValue.ToString();
+        return;
+      }
+
+      NumValue = pocet;
 
       if (NumValue == 0)
         NumValue = 1;
