@@ -186,9 +186,9 @@ namespace HlasovaniSVJ
         {
             try
             {
-                // Below 5 the decrease is skipped, so the subtraction never produces a negative
-                // height, e.g. 12 → 7 → 2, then no further change.
-                if (Properties.Settings.Default.ZapisRadkovani < 5)
+                // At 5 and below the decrease is skipped, so the subtraction never produces a
+                // height of zero or less, e.g. 12 → 7 → 2, then no further change.
+                if (Properties.Settings.Default.ZapisRadkovani <= 5)
                 {
                     return;
                 }
@@ -270,13 +270,9 @@ namespace HlasovaniSVJ
                             Block started_paragraph = target.Document.Blocks.Where(x => (x.ContentStart.CompareTo(curCaret) == -1 && x.ContentEnd.CompareTo(curCaret) == 1)).FirstOrDefault();
                             if (started_paragraph != null)
                             {
-                                //odstavce
-                                Paragraph para = started_paragraph as Paragraph;
-
-                                Run newRun = new Run();
+                                //nový run se vloží na místo kurzoru
+                                Run newRun = new Run(String.Empty, curCaret);
                                 newRun.FontFamily = value;
-                                //do odstavce se přidá nový run
-                                para.Inlines.Add(newRun);
                                 //poté se přesune na konec tohoto runu, aby mohl pokračovat v psaní
                                 target.CaretPosition = newRun.ContentEnd;
                             };
@@ -364,7 +360,7 @@ namespace HlasovaniSVJ
                     string pripona = Path.GetExtension(ofd.FileName).ToLower();
                     if (pripona == ".rtf")
                     {
-                        using (FileStream fileStream = new FileStream(ofd.FileName, FileMode.Open, FileAccess.Read))
+                        using (FileStream fileStream = new FileStream(ofd.FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                         {
                             TextRange content = new TextRange(mainRTB.Document.ContentStart, mainRTB.Document.ContentEnd);
                             // Loading into the full-document range replaces all existing editor
@@ -382,7 +378,7 @@ namespace HlasovaniSVJ
 
                     else if (pripona == ".txt")
                     {
-                        using (FileStream fileStream = new FileStream(ofd.FileName, FileMode.Open, FileAccess.Read))
+                        using (FileStream fileStream = new FileStream(ofd.FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                         {
                             TextRange content = new TextRange(mainRTB.Document.ContentStart, mainRTB.Document.ContentEnd);
                             content.Load(fileStream, DataFormats.Text);

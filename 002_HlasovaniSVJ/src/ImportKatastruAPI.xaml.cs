@@ -207,9 +207,9 @@ namespace HlasovaniSVJ
                 out ZpravaServeruType stavZpravyServeru,
                 false);
 
-            // A code other than "0" is a message from the server. The returned list is still
-            // shown, even when the code is not "0".
-            if (stavZpravyServeru.kod != "0")
+            // A code other than "0" is a message from the server; a reply may carry none. The
+            // returned list is still shown, even when the code is not "0".
+            if (stavZpravyServeru != null && stavZpravyServeru.kod != "0")
             {
                 MessageBox.Show(stavZpravyServeru.Value,
                     "Hlášení z Katastru nemovitostí",

@@ -361,7 +361,7 @@ namespace HlasovaniSVJ
                             {
                                 var run = new Run(String.Empty, curCaret);
                                 run.FontFamily = value;
-                                target.CaretPosition = run.ElementStart;
+                                target.CaretPosition = run.ContentStart;
                             }
                         }
                     }

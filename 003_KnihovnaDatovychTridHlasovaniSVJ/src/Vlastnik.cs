@@ -9,6 +9,22 @@ namespace KnihovnaDatovychTridHlasovaniSVJ
     /// </summary>
     public class Vlastnik : Osoba
     {
+        #region Properties Changed
+        /// <summary>
+        /// This event hides Osoba's. Only Osoba implements INotifyPropertyChanged, so the share
+        /// setters here raise Osoba's event too, for listeners through the interface.
+        /// </summary>
+        public event PropertyChangedEventHandler PropertyChanged;
+        private void NotifyPropertyChanged([CallerMemberName]string propertyName = "")
+        {
+            if (PropertyChanged != null)
+            {
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+            }
+            base.NotifyPropertyChanged(propertyName);
+        }
+        #endregion
+        
         // Položky Vlastníka
         private int _podilnaJednotceCitatel;
         /// <summary>
