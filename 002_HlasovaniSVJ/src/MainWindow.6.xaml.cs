@@ -162,26 +162,23 @@ namespace HlasovaniSVJ
                 }
 
                 // Pokud některý člen výboru nemá jednotku, pak pro něj vytvoří novou jednotku
-                if (seznamClenuVyboru.Except(this.SchuzeVyboru.Jednotky.Select(j => j.VlastniciJednotky[0].Jmeno)).Any())
-                {
-                    // Each committee member missing from the units becomes a new unit with a
-                    // single owner holding the whole share (1/1). A name matches only when it
-                    // equals the first owner of an existing unit exactly, so extra spacing or
-                    // different case in the name list creates a duplicate unit.
-                    seznamClenuVyboru.Where(n => !(from n1 in this.SchuzeVyboru.Jednotky select n1.VlastniciJednotky[0].Jmeno).Contains(n)).ToList()
-                        .ForEach(x => this.SchuzeVyboru.Jednotky.Add(new Jednotka(this.SchuzeVyboru.Jednotky.Count.ToString(), 1, seznamClenuVyboru.Count)
+                // Each committee member missing from the units becomes a new unit with a
+                // single owner holding the whole share (1/1). A name matches only when it
+                // equals the first owner of an existing unit exactly, so extra spacing or
+                // different case in the name list creates a duplicate unit.
+                seznamClenuVyboru.Where(n => !(from n1 in this.SchuzeVyboru.Jednotky select n1.VlastniciJednotky[0].Jmeno).Contains(n)).ToList()
+                    .ForEach(x => this.SchuzeVyboru.Jednotky.Add(new Jednotka(this.SchuzeVyboru.Jednotky.Count.ToString(), 1, seznamClenuVyboru.Count)
+                    {
+                        VlastniciJednotky = new BindingList<Vlastnik>
                         {
-                            VlastniciJednotky = new BindingList<Vlastnik>
+                            new Vlastnik
                             {
-                                new Vlastnik
-                                {
-                                    Jmeno = x,
-                                    PodilnaJednotceCitatel = 1,
-                                    PodilnaJednotceJmenovatel = 1
-                                }
+                                Jmeno = x,
+                                PodilnaJednotceCitatel = 1,
+                                PodilnaJednotceJmenovatel = 1
                             }
-                        }));
-                }
+                        }
+                    }));
                 // Pokud je více jednotek než členů výboru, pak odebere jednotku
                 if (this.SchuzeVyboru.Jednotky.Count > seznamClenuVyboru.Count)
                 {

@@ -136,17 +136,14 @@ namespace HlasovaniSVJ
                     long jmenovatelPodiluVeSchuzi = 1;
                     Tuple<long, long> podil = new Tuple<long, long>(0, 0);
                     // All meeting units whose owner list contains this entry's owners are summed
-                    // as fractions, so mixed denominators are combined.
+                    // as fractions, reduced at each step, so mixed denominators are combined. With
+                    // no matching unit the sum stays 0/1.
                     foreach (var jednotka in jednotkySchuze.Where(x => ObsahujeVlastniky(x, jednotkaKontroly)))
                     {
                         podil = FunkceAplikace.Kraceni_Zlomku(citatelPodiluVeSchuzi * jednotka.PodilnaSVJJmenovatel + jednotka.PodilnaSVJCitatel * jmenovatelPodiluVeSchuzi, jmenovatelPodiluVeSchuzi * jednotka.PodilnaSVJJmenovatel);
                         citatelPodiluVeSchuzi = podil.Item1;
                         jmenovatelPodiluVeSchuzi = podil.Item2;
                     }
-                    // With no matching unit this reduces 0/1.
-                    podil = FunkceAplikace.Kraceni_Zlomku(citatelPodiluVeSchuzi, jmenovatelPodiluVeSchuzi);
-                    citatelPodiluVeSchuzi = podil.Item1;
-                    jmenovatelPodiluVeSchuzi = podil.Item2;
                     // Find returns the first entry with matching owners, so with duplicate lines
                     // the first one's share is checked each time.
                     Jednotka jednotkaSeSpatnymPodilem = jednotkyKontroly.Find(x => ObsahujeVlastniky(x, jednotkaKontroly));
