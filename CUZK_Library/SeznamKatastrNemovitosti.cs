@@ -43,19 +43,19 @@ namespace CUZK_Library
         /// Only the first matching district is used. If there is no match, an empty OkresKatastr
         /// with unset fields is returned instead of null.
         /// </summary>
-        public DatoveTridyKatastru.OkresKatastr OkresPodleKodu(string kodObce)
+        public DatoveTridyKatastru.OkresKatastr OkresPodleKodu(string kodOkresu)
         {
-            var obec = new DatoveTridyKatastru.OkresKatastr();
+            var okres = new DatoveTridyKatastru.OkresKatastr();
 
-            SeznamOkresuRequestTypeKdeKodOkresu listObcepodlekodu = new SeznamOkresuRequestTypeKdeKodOkresu
+            SeznamOkresuRequestTypeKdeKodOkresu listOkresupodlekodu = new SeznamOkresuRequestTypeKdeKodOkresu
             {
-                Item = kodObce
+                Item = kodOkresu
             };
 
             seznamOkresuRequest request = new seznamOkresuRequest();
             request.SeznamOkresuRequest1 = new SeznamOkresuRequestType();
             request.SeznamOkresuRequest1.kde = new SeznamOkresuRequestTypeKde();
-            request.SeznamOkresuRequest1.kde.Item = listObcepodlekodu;
+            request.SeznamOkresuRequest1.kde.Item = listOkresupodlekodu;
 
             SeznamOkresuResponseType response = client.seznamOkresu(request.SeznamOkresuRequest1);
 
@@ -63,17 +63,17 @@ namespace CUZK_Library
             {
                 if (response.okres != null)
                 {
-                    obec = new DatoveTridyKatastru.OkresKatastr
+                    okres = new DatoveTridyKatastru.OkresKatastr
                     {
                         KodOkresu = response.okres[0].kod,
                         NazevOkresu = response.okres[0].nazev
                     };
-                    return obec;
+                    return okres;
                 }
 
             }
 
-            return obec;
+            return okres;
         }
 
         /// <summary>
@@ -115,13 +115,13 @@ namespace CUZK_Library
         /// Fills only the part's own codes and name. The municipality and district names are left
         /// unset here.
         /// </summary>
-        public List<DatoveTridyKatastru.CastObceKatastr> SeznamCastiObciPodleKodu(string kodCastiObce)
+        public List<DatoveTridyKatastru.CastObceKatastr> SeznamCastiObciPodleKodu(string kodObce)
         {
             var seznamCastObci = new List<DatoveTridyKatastru.CastObceKatastr>();
 
             SeznamCastiObciRequestTypeKdeKodObce listObcepodlekodu = new SeznamCastiObciRequestTypeKdeKodObce
             {
-                Item = kodCastiObce
+                Item = kodObce
             };
 
             seznamCastiObciRequest request = new seznamCastiObciRequest();
@@ -160,7 +160,7 @@ namespace CUZK_Library
         {
             var seznamCastObci = new List<DatoveTridyKatastru.CastObceKatastr>();
 
-            SeznamCastiObciRequestTypeKdeNazevCastiObce listObcepodlenazvu = new SeznamCastiObciRequestTypeKdeNazevCastiObce
+            SeznamCastiObciRequestTypeKdeNazevCastiObce listCastiObcipodlenazvu = new SeznamCastiObciRequestTypeKdeNazevCastiObce
             {
                 Item = uplnyNazevCastiObce ? nazevCastiObce : "%" + nazevCastiObce + "%"
             };
@@ -168,7 +168,7 @@ namespace CUZK_Library
             seznamCastiObciRequest request = new seznamCastiObciRequest();
             request.SeznamCastiObciRequest1 = new SeznamCastiObciRequestType();
             request.SeznamCastiObciRequest1.kde = new SeznamCastiObciRequestTypeKde();
-            request.SeznamCastiObciRequest1.kde.Item = listObcepodlenazvu;
+            request.SeznamCastiObciRequest1.kde.Item = listCastiObcipodlenazvu;
 
             SeznamCastiObciResponseType response = client.seznamCastiObci(request.SeznamCastiObciRequest1);
 
