@@ -220,7 +220,7 @@ namespace CUZK_Library
                             // 1/6, so the denominator "3" turns into "6" and the numerator stays
                             // as read, and "200" becomes "400". A value that does not parse as a
                             // number (empty or non-numeric) is kept unchanged.
-                            vlastnik1.PodilJmenovatel = int.TryParse(vlastnik1.PodilJmenovatel, out int u) == false ? vlastnik1.PodilJmenovatel : (u * 2).ToString();
+                            vlastnik1.PodilJmenovatel = int.TryParse(vlastnik1.PodilJmenovatel, out int jmenovatel) == false ? vlastnik1.PodilJmenovatel : (jmenovatel * 2).ToString();
                             // Both spouses get the same denominator, taken from the first spouse
                             // after doubling. Any denominator the second spouse read from its own
                             // PODIL is discarded here.
@@ -351,7 +351,7 @@ namespace CUZK_Library
                             // other owners gets its denominator doubled. 1/4
                             // becomes 1/8 for each spouse, and text that does not parse as a number
                             // is kept as read.
-                            vlastnik1.PodilJmenovatel = int.TryParse(vlastnik1.PodilJmenovatel, out int u) == false ? vlastnik1.PodilJmenovatel : (u * 2).ToString();
+                            vlastnik1.PodilJmenovatel = int.TryParse(vlastnik1.PodilJmenovatel, out int jmenovatel) == false ? vlastnik1.PodilJmenovatel : (jmenovatel * 2).ToString();
                             vlastnik2.PodilJmenovatel = vlastnik1.PodilJmenovatel;
                         }
 
