@@ -92,7 +92,7 @@ namespace KnihovnaDatovychTridHlasovaniSVJ
             {
                 // BigInteger.GreatestCommonDivisor always returns a non-negative value. GCD(0, 0)
                 // is 0, and GCD(0, n) is |n|. Example: GCD(12, 18) = 6.
-                BigInteger nsd = BigInteger.GreatestCommonDivisor((BigInteger) cislo1, cislo2);
+                BigInteger nsd = BigInteger.GreatestCommonDivisor(cislo1, cislo2);
                 // The value fits back into a long except for the case involving long.MinValue,
                 // where parsing throws OverflowException.
                 return long.Parse(nsd.ToString());
@@ -723,14 +723,13 @@ namespace KnihovnaDatovychTridHlasovaniSVJ
                 // collections keep whatever SVJschuze creates by default.
                 if (dokument.Element("Schuze").Element("SchuzeVyboru") == null)
                 {
-                    var vyborSVJandSchuze = new Tuple<SVJschuze, SVJschuze>(schuze, new SVJschuze
+                    return new Tuple<SVJschuze, SVJschuze>(schuze, new SVJschuze
                     {
                         Predseda = schuze.Predseda,
                         Mistopredseda = schuze.Mistopredseda,
                         Clenvyboru = schuze.Clenvyboru,
                         Overovatel = schuze.Overovatel
                     });
-                    return vyborSVJandSchuze;
                 }
                 SVJschuze schuzeVyboru = new SVJschuze
                 {
@@ -862,8 +861,7 @@ namespace KnihovnaDatovychTridHlasovaniSVJ
 
                     schuzeVyboru.Otazky.Add(o);
                 }
-                Tuple<SVJschuze, SVJschuze> vyborSVJandSchuze2 = new Tuple<SVJschuze, SVJschuze>(schuze, schuzeVyboru);
-                return vyborSVJandSchuze2;
+                return new Tuple<SVJschuze, SVJschuze>(schuze, schuzeVyboru);
             }
             catch (Exception e)
             {
