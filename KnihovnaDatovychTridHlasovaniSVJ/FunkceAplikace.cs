@@ -890,7 +890,7 @@ namespace KnihovnaDatovychTridHlasovaniSVJ
                 // percentages give the vote shares.
                 ObservableCollection<Ucastnik> ucastnici = kteraotazka.Ucastnici;
                 long jmenovatelPodiluPritomnych = 1;
-                long poctec = 0;
+                long citatelPodiluPritomnych = 0;
 
                 // These are counts of units, not shares. A unit listed under several participants
                 // is counted once for each listing.
@@ -928,11 +928,11 @@ namespace KnihovnaDatovychTridHlasovaniSVJ
                             Ucastnik_SVJ_dohromady += Ucastnik_SVJ_dohromady_procenta;
 
                             //Papírový vzorec - tupý algoritmus sečti všechno
-                            Tuple<string, long, long> SVJ_dohromady_soucet = Secteni_dvou_zlomku(poctec,
+                            Tuple<string, long, long> SVJ_dohromady_soucet = Secteni_dvou_zlomku(citatelPodiluPritomnych,
                             jmenovatelPodiluPritomnych, jednotka.PodilnaSVJCitatel,
                             jednotka.PodilnaSVJJmenovatel);
                             //nevadný string
-                            poctec = SVJ_dohromady_soucet.Item2;
+                            citatelPodiluPritomnych = SVJ_dohromady_soucet.Item2;
                             jmenovatelPodiluPritomnych = SVJ_dohromady_soucet.Item3;
                         }
 
@@ -970,7 +970,7 @@ namespace KnihovnaDatovychTridHlasovaniSVJ
                 // The fraction is rounded to 4 decimals and then shown as a percent with 2
                 // decimals. Example: 1/3 gives 0.3333 and then 33.33.
                 double procentaSVJ =
-                    Math.Round(100 * Math.Round(((double)poctec / jmenovatelPodiluPritomnych), 4), 2); //Procenta SVJ jednotky
+                    Math.Round(100 * Math.Round(((double)citatelPodiluPritomnych / jmenovatelPodiluPritomnych), 4), 2); //Procenta SVJ jednotky
                 kteraotazka.U_pritomno = SVJjednotekPritomno;
                 kteraotazka.U_nepritomno = SVJjednotekCelkem - SVJjednotekPritomno;
 
