@@ -116,12 +116,12 @@ namespace KnihovnaDatovychTridHlasovaniSVJ
             try
             {
                 // Přepočítej celkový podíl za SVJ
-                Tuple <string, long, long> pomocnaPromenna = FunkceAplikace.Celkem_podil_za_SVJ(this);
+                Tuple <string, long, long> celkovyPodil = FunkceAplikace.Celkem_podil_za_SVJ(this);
                 // Item1 is the display text, Item2 the numerator and Item3 the denominator of the
                 // total share.
-                PodilyCelkem = pomocnaPromenna.Item1;
-                PodilyCelkemCitatel = pomocnaPromenna.Item2;
-                PodilyCelkemJmenovatel = pomocnaPromenna.Item3;
+                PodilyCelkem = celkovyPodil.Item1;
+                PodilyCelkemCitatel = celkovyPodil.Item2;
+                PodilyCelkemJmenovatel = celkovyPodil.Item3;
             }
             catch (Exception)
             {
