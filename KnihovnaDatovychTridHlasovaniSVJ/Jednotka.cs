@@ -176,19 +176,19 @@ namespace KnihovnaDatovychTridHlasovaniSVJ
         private string VyjmenujVlastnikyJednotky()
         {
             string sezznam_vlastniku = string.Empty;
-            foreach (Vlastnik vlastnim in VlastniciJednotky)
+            foreach (Vlastnik vlastnik in VlastniciJednotky)
             {
                 // Only the first name gets no separator: owners A and B give "A, B", and no owners
                 // give an empty string. If an owner's name is empty, the text stays empty, so the
                 // next name also starts without a comma.
                 if (sezznam_vlastniku.Length == 0)
                 {
-                    sezznam_vlastniku = vlastnim.Jmeno;
+                    sezznam_vlastniku = vlastnik.Jmeno;
                 }
                 else
                 {
                     sezznam_vlastniku += ", ";
-                    sezznam_vlastniku += vlastnim.Jmeno;
+                    sezznam_vlastniku += vlastnik.Jmeno;
                 }
             }
 
