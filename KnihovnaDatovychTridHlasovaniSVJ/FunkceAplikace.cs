@@ -92,7 +92,7 @@ namespace KnihovnaDatovychTridHlasovaniSVJ
             {
                 // BigInteger.GreatestCommonDivisor always returns a non-negative value. GCD(0, 0)
                 // is 0, and GCD(0, n) is |n|. Example: GCD(12, 18) = 6.
-                BigInteger nsd = BigInteger.GreatestCommonDivisor((BigInteger) cislo1, cislo2);
+                BigInteger nsd = BigInteger.GreatestCommonDivisor(cislo1, cislo2);
                 // The value fits back into a long except for the case involving long.MinValue,
                 // where parsing throws OverflowException.
                 return long.Parse(nsd.ToString());
@@ -362,43 +362,43 @@ namespace KnihovnaDatovychTridHlasovaniSVJ
                             new XElement("Mistopredseda", Schuze.Mistopredseda),
                             new XElement("Overovatel", Schuze.Overovatel),
                             new XElement("Clenvyboru", Schuze.Clenvyboru),
-                            new XElement("Jednotky", Schuze.Jednotky.Select(xxx => new XElement("Jednotka",
-                                new XElement("IDJednotka", xxx.IDJednotka),
-                                new XElement("CisloJednotky", xxx.CisloJednotky),
-                                new XElement("PodilnaSVJCitatel", xxx.PodilnaSVJCitatel),
-                                new XElement("PodilnaSVJJmenovatel", xxx.PodilnaSVJJmenovatel),
-                                new XElement("TypJednotky", xxx.TypJednotky),
-                                new XElement("PodlaziJednotky", xxx.PodlaziJednotky),
-                                new XElement("VlastniciJednotky", xxx.VlastniciJednotky.Select(yyy => new XElement("Vlastnik",
-                                    new XElement("Jmeno", yyy.Jmeno),
-                                    new XElement("Email", yyy.Email),
-                                    new XElement("Bydliste", yyy.Bydliste),
-                                    new XElement("PodilnaJednotceCitatel", yyy.PodilnaJednotceCitatel),
-                                    new XElement("PodilnaJednotceJmenovatel", yyy.PodilnaJednotceJmenovatel))))))),
-                            new XElement("ProgramSchuze", Schuze.ProgramSchuze.Select(qqq => new XElement("BodProgramu",
-                                new XElement("IdProgramu", qqq.IdProgramu),
-                                new XElement("TextProgramu", qqq.TextProgramu),
-                                new XElement("NazevProgramu", qqq.NazevProgramu),
-                                new XElement("BodProgramu", qqq.BodProgramu)))),
+                            new XElement("Jednotky", Schuze.Jednotky.Select(jednotka => new XElement("Jednotka",
+                                new XElement("IDJednotka", jednotka.IDJednotka),
+                                new XElement("CisloJednotky", jednotka.CisloJednotky),
+                                new XElement("PodilnaSVJCitatel", jednotka.PodilnaSVJCitatel),
+                                new XElement("PodilnaSVJJmenovatel", jednotka.PodilnaSVJJmenovatel),
+                                new XElement("TypJednotky", jednotka.TypJednotky),
+                                new XElement("PodlaziJednotky", jednotka.PodlaziJednotky),
+                                new XElement("VlastniciJednotky", jednotka.VlastniciJednotky.Select(vlastnik => new XElement("Vlastnik",
+                                    new XElement("Jmeno", vlastnik.Jmeno),
+                                    new XElement("Email", vlastnik.Email),
+                                    new XElement("Bydliste", vlastnik.Bydliste),
+                                    new XElement("PodilnaJednotceCitatel", vlastnik.PodilnaJednotceCitatel),
+                                    new XElement("PodilnaJednotceJmenovatel", vlastnik.PodilnaJednotceJmenovatel))))))),
+                            new XElement("ProgramSchuze", Schuze.ProgramSchuze.Select(bod => new XElement("BodProgramu",
+                                new XElement("IdProgramu", bod.IdProgramu),
+                                new XElement("TextProgramu", bod.TextProgramu),
+                                new XElement("NazevProgramu", bod.NazevProgramu),
+                                new XElement("BodProgramu", bod.BodProgramu)))),
                             new XElement("SeznamPriloh", Schuze.SeznamPriloh.Select(priloha => new XElement("Priloha",
                                 new XElement("IdPrilohy", priloha.IdPrilohy),
                                 new XElement("NazevPrilohy", priloha.NazevPrilohy)))),
-                            new XElement("Otazky", Schuze.Otazky.Select(rrr => new XElement("Otazka",
-                                new XElement("TextOtazky", rrr.TextOtazky),
-                                new XElement("KodOtazky", rrr.KodOtazky),
-                                new XElement("IdBoduProgramu", rrr.IdBoduProgramu),
-                                new XElement("JakSchvalit", rrr.JakSchvalit),
-                                new XElement("Zacatek", rrr.Zacatek),
-                                new XElement("Konec", rrr.Konec),
-                                new XElement("Nehlasovano", rrr.Nehlasovano),
-                                new XElement("Ucastnici", rrr.Ucastnici.Select(zzz => new XElement("Ucastnik",
-                                    new XElement("IDUcastnik", zzz.IDUcastnik),
-                                    new XElement("Jmeno", zzz.Jmeno),
-                                    new XElement("Email", zzz.Email),
-                                    new XElement("Bydliste", zzz.Bydliste),
-                                    new XElement("JakHlasoval", zzz.JakHlasoval),
-                                    new XElement("ZastupovaneJednotky", zzz.ZastupovaneJednotky.Select(qqq => new XElement("IDJednotka",
-                                        qqq.IDJednotka))))))))),
+                            new XElement("Otazky", Schuze.Otazky.Select(otazka => new XElement("Otazka",
+                                new XElement("TextOtazky", otazka.TextOtazky),
+                                new XElement("KodOtazky", otazka.KodOtazky),
+                                new XElement("IdBoduProgramu", otazka.IdBoduProgramu),
+                                new XElement("JakSchvalit", otazka.JakSchvalit),
+                                new XElement("Zacatek", otazka.Zacatek),
+                                new XElement("Konec", otazka.Konec),
+                                new XElement("Nehlasovano", otazka.Nehlasovano),
+                                new XElement("Ucastnici", otazka.Ucastnici.Select(ucastnik => new XElement("Ucastnik",
+                                    new XElement("IDUcastnik", ucastnik.IDUcastnik),
+                                    new XElement("Jmeno", ucastnik.Jmeno),
+                                    new XElement("Email", ucastnik.Email),
+                                    new XElement("Bydliste", ucastnik.Bydliste),
+                                    new XElement("JakHlasoval", ucastnik.JakHlasoval),
+                                    new XElement("ZastupovaneJednotky", ucastnik.ZastupovaneJednotky.Select(jednotka => new XElement("IDJednotka",
+                                        jednotka.IDJednotka))))))))),
                         new XElement("SchuzeVyboru",
                             new XElement("NazevSVJ", SchuzeVyboru.NazevSVJ),
                             new XElement("NazevSchuze", SchuzeVyboru.NazevSchuze), new XElement("DatumKonani", SchuzeVyboru.DatumKonani.ToString("dd.MM.yyyy")),
@@ -413,43 +413,43 @@ namespace KnihovnaDatovychTridHlasovaniSVJ
                             new XElement("Mistopredseda", SchuzeVyboru.Mistopredseda),
                             new XElement("Overovatel", SchuzeVyboru.Overovatel),
                             new XElement("Clenvyboru", SchuzeVyboru.Clenvyboru),
-                            new XElement("Jednotky", SchuzeVyboru.Jednotky.Select(xxx => new XElement("Jednotka",
-                                new XElement("IDJednotka", xxx.IDJednotka),
-                                new XElement("CisloJednotky", xxx.CisloJednotky),
-                                new XElement("PodilnaSVJCitatel", xxx.PodilnaSVJCitatel),
-                                new XElement("PodilnaSVJJmenovatel", xxx.PodilnaSVJJmenovatel),
-                                new XElement("TypJednotky", xxx.TypJednotky),
-                                new XElement("PodlaziJednotky", xxx.PodlaziJednotky),
-                                new XElement("VlastniciJednotky", xxx.VlastniciJednotky.Select(yyy => new XElement("Vlastnik",
-                                    new XElement("Jmeno", yyy.Jmeno),
-                                    new XElement("Email", yyy.Email),
-                                    new XElement("Bydliste", yyy.Bydliste),
-                                    new XElement("PodilnaJednotceCitatel", yyy.PodilnaJednotceCitatel),
-                                    new XElement("PodilnaJednotceJmenovatel", yyy.PodilnaJednotceJmenovatel))))))),
-                            new XElement("ProgramSchuze", SchuzeVyboru.ProgramSchuze.Select(qqq => new XElement("BodProgramu",
-                                new XElement("IdProgramu", qqq.IdProgramu),
-                                new XElement("TextProgramu", qqq.TextProgramu),
-                                new XElement("NazevProgramu", qqq.NazevProgramu),
-                                new XElement("BodProgramu", qqq.BodProgramu)))),
+                            new XElement("Jednotky", SchuzeVyboru.Jednotky.Select(jednotka => new XElement("Jednotka",
+                                new XElement("IDJednotka", jednotka.IDJednotka),
+                                new XElement("CisloJednotky", jednotka.CisloJednotky),
+                                new XElement("PodilnaSVJCitatel", jednotka.PodilnaSVJCitatel),
+                                new XElement("PodilnaSVJJmenovatel", jednotka.PodilnaSVJJmenovatel),
+                                new XElement("TypJednotky", jednotka.TypJednotky),
+                                new XElement("PodlaziJednotky", jednotka.PodlaziJednotky),
+                                new XElement("VlastniciJednotky", jednotka.VlastniciJednotky.Select(vlastnik => new XElement("Vlastnik",
+                                    new XElement("Jmeno", vlastnik.Jmeno),
+                                    new XElement("Email", vlastnik.Email),
+                                    new XElement("Bydliste", vlastnik.Bydliste),
+                                    new XElement("PodilnaJednotceCitatel", vlastnik.PodilnaJednotceCitatel),
+                                    new XElement("PodilnaJednotceJmenovatel", vlastnik.PodilnaJednotceJmenovatel))))))),
+                            new XElement("ProgramSchuze", SchuzeVyboru.ProgramSchuze.Select(bod => new XElement("BodProgramu",
+                                new XElement("IdProgramu", bod.IdProgramu),
+                                new XElement("TextProgramu", bod.TextProgramu),
+                                new XElement("NazevProgramu", bod.NazevProgramu),
+                                new XElement("BodProgramu", bod.BodProgramu)))),
                             new XElement("SeznamPriloh", SchuzeVyboru.SeznamPriloh.Select(priloha => new XElement("Priloha",
                                 new XElement("IdPrilohy", priloha.IdPrilohy),
                                 new XElement("NazevPrilohy", priloha.NazevPrilohy)))),
-                            new XElement("Otazky", SchuzeVyboru.Otazky.Select(rrr => new XElement("Otazka",
-                                new XElement("TextOtazky", rrr.TextOtazky),
-                                new XElement("KodOtazky", rrr.KodOtazky),
-                                new XElement("IdBoduProgramu", rrr.IdBoduProgramu),
-                                new XElement("JakSchvalit", rrr.JakSchvalit),
-                                new XElement("Zacatek", rrr.Zacatek),
-                                new XElement("Konec", rrr.Konec),
-                                new XElement("Nehlasovano", rrr.Nehlasovano),
-                                new XElement("Ucastnici", rrr.Ucastnici.Select(zzz => new XElement("Ucastnik",
-                                    new XElement("IDUcastnik", zzz.IDUcastnik),
-                                    new XElement("Jmeno", zzz.Jmeno),
-                                    new XElement("Email", zzz.Email),
-                                    new XElement("Bydliste", zzz.Bydliste),
-                                    new XElement("JakHlasoval", zzz.JakHlasoval),
-                                    new XElement("ZastupovaneJednotky", zzz.ZastupovaneJednotky.Select(qqq => new XElement("IDJednotka",
-                                        qqq.IDJednotka)))))))))))
+                            new XElement("Otazky", SchuzeVyboru.Otazky.Select(otazka => new XElement("Otazka",
+                                new XElement("TextOtazky", otazka.TextOtazky),
+                                new XElement("KodOtazky", otazka.KodOtazky),
+                                new XElement("IdBoduProgramu", otazka.IdBoduProgramu),
+                                new XElement("JakSchvalit", otazka.JakSchvalit),
+                                new XElement("Zacatek", otazka.Zacatek),
+                                new XElement("Konec", otazka.Konec),
+                                new XElement("Nehlasovano", otazka.Nehlasovano),
+                                new XElement("Ucastnici", otazka.Ucastnici.Select(ucastnik => new XElement("Ucastnik",
+                                    new XElement("IDUcastnik", ucastnik.IDUcastnik),
+                                    new XElement("Jmeno", ucastnik.Jmeno),
+                                    new XElement("Email", ucastnik.Email),
+                                    new XElement("Bydliste", ucastnik.Bydliste),
+                                    new XElement("JakHlasoval", ucastnik.JakHlasoval),
+                                    new XElement("ZastupovaneJednotky", ucastnik.ZastupovaneJednotky.Select(jednotka => new XElement("IDJednotka",
+                                        jednotka.IDJednotka)))))))))))
                     }
                 );
                 // In the dialog branch the method returns false when the user cancels. In the
@@ -723,14 +723,13 @@ namespace KnihovnaDatovychTridHlasovaniSVJ
                 // collections keep whatever SVJschuze creates by default.
                 if (dokument.Element("Schuze").Element("SchuzeVyboru") == null)
                 {
-                    var vyborSVJandSchuze = new Tuple<SVJschuze, SVJschuze>(schuze, new SVJschuze
+                    return new Tuple<SVJschuze, SVJschuze>(schuze, new SVJschuze
                     {
                         Predseda = schuze.Predseda,
                         Mistopredseda = schuze.Mistopredseda,
                         Clenvyboru = schuze.Clenvyboru,
                         Overovatel = schuze.Overovatel
                     });
-                    return vyborSVJandSchuze;
                 }
                 SVJschuze schuzeVyboru = new SVJschuze
                 {
@@ -862,8 +861,7 @@ namespace KnihovnaDatovychTridHlasovaniSVJ
 
                     schuzeVyboru.Otazky.Add(o);
                 }
-                Tuple<SVJschuze, SVJschuze> vyborSVJandSchuze2 = new Tuple<SVJschuze, SVJschuze>(schuze, schuzeVyboru);
-                return vyborSVJandSchuze2;
+                return new Tuple<SVJschuze, SVJschuze>(schuze, schuzeVyboru);
             }
             catch (Exception e)
             {
@@ -892,7 +890,7 @@ namespace KnihovnaDatovychTridHlasovaniSVJ
                 // percentages give the vote shares.
                 ObservableCollection<Ucastnik> ucastnici = kteraotazka.Ucastnici;
                 long jmenovatelPodiluPritomnych = 1;
-                long poctec = 0;
+                long citatelPodiluPritomnych = 0;
 
                 // These are counts of units, not shares. A unit listed under several participants
                 // is counted once for each listing.
@@ -930,11 +928,11 @@ namespace KnihovnaDatovychTridHlasovaniSVJ
                             Ucastnik_SVJ_dohromady += Ucastnik_SVJ_dohromady_procenta;
 
                             //Papírový vzorec - tupý algoritmus sečti všechno
-                            Tuple<string, long, long> SVJ_dohromady_soucet = Secteni_dvou_zlomku(poctec,
+                            Tuple<string, long, long> SVJ_dohromady_soucet = Secteni_dvou_zlomku(citatelPodiluPritomnych,
                             jmenovatelPodiluPritomnych, jednotka.PodilnaSVJCitatel,
                             jednotka.PodilnaSVJJmenovatel);
                             //nevadný string
-                            poctec = SVJ_dohromady_soucet.Item2;
+                            citatelPodiluPritomnych = SVJ_dohromady_soucet.Item2;
                             jmenovatelPodiluPritomnych = SVJ_dohromady_soucet.Item3;
                         }
 
@@ -972,7 +970,7 @@ namespace KnihovnaDatovychTridHlasovaniSVJ
                 // The fraction is rounded to 4 decimals and then shown as a percent with 2
                 // decimals. Example: 1/3 gives 0.3333 and then 33.33.
                 double procentaSVJ =
-                    Math.Round(100 * Math.Round(((double)poctec / jmenovatelPodiluPritomnych), 4), 2); //Procenta SVJ jednotky
+                    Math.Round(100 * Math.Round(((double)citatelPodiluPritomnych / jmenovatelPodiluPritomnych), 4), 2); //Procenta SVJ jednotky
                 kteraotazka.U_pritomno = SVJjednotekPritomno;
                 kteraotazka.U_nepritomno = SVJjednotekCelkem - SVJjednotekPritomno;
 
