@@ -66,10 +66,10 @@ namespace HlasovaniSVJ
 
                 txtKody?.Focus();
             }
-            catch (Exception e1)
+            catch (Exception ex)
             {
                 MessageBox.Show("Chyba při výběru hlasu.", "Chyba", MessageBoxButton.OK, MessageBoxImage.Error);
-                MainWindow.log.ErrorFormat("Chyba při výběru hlasu: ({0})", e1);
+                MainWindow.log.ErrorFormat("Chyba při výběru hlasu: ({0})", ex);
             }
         }
 
@@ -105,10 +105,10 @@ namespace HlasovaniSVJ
                 else
                     this.Zpracovat();
             }
-            catch (Exception e1)
+            catch (Exception ex)
             {
                 MessageBox.Show("Chyba při zpracování čárových kódů.", "Chyba", MessageBoxButton.OK, MessageBoxImage.Error);
-                MainWindow.log.ErrorFormat("Chyba při zpracování čárových kódů: ({0})", e1);
+                MainWindow.log.ErrorFormat("Chyba při zpracování čárových kódů: ({0})", ex);
             }
         }
 
@@ -254,10 +254,10 @@ namespace HlasovaniSVJ
                     }
                 }
             }
-            catch (Exception e1)
+            catch (Exception ex)
             {
                 MessageBox.Show("Chyba při smazání.", "Chyba", MessageBoxButton.OK, MessageBoxImage.Error);
-                MainWindow.log.ErrorFormat("Chyba při smazání: ({0})", e1);
+                MainWindow.log.ErrorFormat("Chyba při smazání: ({0})", ex);
             }
 
         }
@@ -276,13 +276,13 @@ namespace HlasovaniSVJ
             try
             {
                 // The window is modal and owned by this one, so it opens centred over it.
-                OvladaniCtecek win2 = new OvladaniCtecek() { Owner = this };
-                win2.ShowDialog();
+                OvladaniCtecek ovladaniCtecek = new OvladaniCtecek() { Owner = this };
+                ovladaniCtecek.ShowDialog();
             }
-            catch (Exception e1)
+            catch (Exception ex)
             {
                 MessageBox.Show("Chyba při otevírání kódů pro ovládání čtečky.", "Chyba", MessageBoxButton.OK, MessageBoxImage.Error);
-                MainWindow.log.ErrorFormat("Chyba při otevírání kódů pro ovládání čtečky: ({0})", e1);
+                MainWindow.log.ErrorFormat("Chyba při otevírání kódů pro ovládání čtečky: ({0})", ex);
             }
         }
         #endregion
