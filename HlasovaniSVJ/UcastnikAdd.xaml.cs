@@ -27,9 +27,9 @@ namespace HlasovaniSVJ
                 {
                     // Only the name is copied into a fresh row, so both flags start false for
                     // every owner.
-                    vlastnikJednotky docasna = new vlastnikJednotky();
-                    docasna.Jmeno = vlastnik.Jmeno;
-                    vlastniciJednotky.Add( docasna );
+                    vlastnikJednotky radek = new vlastnikJednotky();
+                    radek.Jmeno = vlastnik.Jmeno;
+                    vlastniciJednotky.Add( radek );
                 }
 
                 // The window binds to itself so the XAML can reach vlastniciJednotky.
