@@ -143,18 +143,18 @@ namespace HlasovaniSVJ
             {
                 var btn = sender as Button;
 
-                Ucastnik.Hlasovani pro = Ucastnik.Hlasovani.ZdrzelSe;
+                Ucastnik.Hlasovani hlas = Ucastnik.Hlasovani.ZdrzelSe;
 
                 switch (btn.Name)
                 {
                     case "VsePro":
-                        pro = Ucastnik.Hlasovani.Pro;
+                        hlas = Ucastnik.Hlasovani.Pro;
                         break;
                     case "VseProti":
-                        pro = Ucastnik.Hlasovani.Proti;
+                        hlas = Ucastnik.Hlasovani.Proti;
                         break;
                     case "VseZdrzelSe":
-                        pro = Ucastnik.Hlasovani.ZdrzelSe;
+                        hlas = Ucastnik.Hlasovani.ZdrzelSe;
                         break;
                 }
 
@@ -163,7 +163,7 @@ namespace HlasovaniSVJ
                     if (hlasovani.UcastnikID != null)
                     {
                         if ((hlasovani.UcastnikID.ZastupovaneJednotky.Count > 0))
-                            hlasovani.UcastnikID.JakHlasoval = pro;
+                            hlasovani.UcastnikID.JakHlasoval = hlas;
                         else
                             hlasovani.UcastnikID.JakHlasoval = Ucastnik.Hlasovani.ZdrzelSe;
                     }
