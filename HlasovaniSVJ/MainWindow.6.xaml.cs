@@ -400,7 +400,7 @@ namespace HlasovaniSVJ
                     DataGridRow baletkyRow = this.GridJednotky.ItemContainerGenerator.ContainerFromItem(item) as DataGridRow;
                     if (baletkyRow != null)
                     {
-                        if (rychla_kontrola.JmenaVlastnikuNaOpravu.Contains(item))
+                        if (rychla_kontrola.JednotkyNaOpravu.Contains(item))
                         {
                             baletkyRow.Background = Brushes.OrangeRed;
                         }
@@ -410,7 +410,7 @@ namespace HlasovaniSVJ
                         }
                     }
                 }
-                MessageBox.Show("Počet nalezených návrhů na opravu: " + rychla_kontrola.JmenaVlastnikuNaOpravu.Count, "Rychlá kontrola", MessageBoxButton.OK, MessageBoxImage.Information);
+                MessageBox.Show("Počet nalezených návrhů na opravu: " + rychla_kontrola.JednotkyNaOpravu.Count, "Rychlá kontrola", MessageBoxButton.OK, MessageBoxImage.Information);
                 
             }
             catch (Exception ex)

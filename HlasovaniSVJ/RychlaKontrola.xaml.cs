@@ -12,7 +12,7 @@ namespace HlasovaniSVJ
     // Obsluhuje okno přímé kontroly a úpravy podílů schůze
     public partial class RychlaKontrola : Window
     {
-        public List<Jednotka> JmenaVlastnikuNaOpravu = new List<Jednotka>();
+        public List<Jednotka> JednotkyNaOpravu = new List<Jednotka>();
 
         public RychlaKontrola()
         {
@@ -164,7 +164,7 @@ namespace HlasovaniSVJ
                     // here, so repeated runs add to it.
                     if (jednotkySeSpatnymPodilem.Any(x => ObsahujeVlastniky(jednotka, x)))
                     {
-                        JmenaVlastnikuNaOpravu.Add(jednotka);
+                        JednotkyNaOpravu.Add(jednotka);
                     }
                 }
             }
