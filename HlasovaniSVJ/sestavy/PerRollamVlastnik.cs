@@ -9,12 +9,6 @@ namespace HlasovaniSVJ.sestavy
 
         public PerRollamVlastnik(string zastupujeJednotku, Vlastnik vlastnik) : base(vlastnik.Jmeno, vlastnik.Bydliste, vlastnik.Email, vlastnik.Mobil, vlastnik.PodilnaJednotceCitatel, vlastnik.PodilnaJednotceJmenovatel)
         {
-            Jmeno = Jmeno;
-            Bydliste = Bydliste;
-            Email = Email;
-            Mobil = Mobil;
-            PodilnaJednotceCitatel = PodilnaJednotceCitatel;
-            PodilnaJednotceJmenovatel = PodilnaJednotceJmenovatel;
             ZastupujeJednotku = zastupujeJednotku;
             // Every construction gets a fresh id, so wrapping the same owner twice yields two
             // entries with different ids.
