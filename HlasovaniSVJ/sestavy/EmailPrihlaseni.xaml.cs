@@ -846,8 +846,8 @@ namespace HlasovaniSVJ.sestavy
                 // Each Continue enables the next tab, so later tabs open only in order.
                 int posun = tabControlEmail.SelectedIndex;
                 tabControlEmail.SelectedIndex = posun + 1;
-                TabItem depticka = (TabItem)tabControlEmail.SelectedItem;
-                depticka.IsEnabled = true;
+                TabItem zalozka = (TabItem)tabControlEmail.SelectedItem;
+                zalozka.IsEnabled = true;
             }
             catch (Exception ex)
             {
@@ -1127,13 +1127,13 @@ namespace HlasovaniSVJ.sestavy
             PocetVybranychVlastniku++;
             if (PocetVybranychVlastniku > MaximalniDavka)
             {
-                PerRollamVlastnik checkbox = ((CheckBox)e.Source).DataContext as PerRollamVlastnik;
-                if (checkbox == null)
+                PerRollamVlastnik vlastnik = ((CheckBox)e.Source).DataContext as PerRollamVlastnik;
+                if (vlastnik == null)
                 {
                     return;
                 }
 
-                checkbox.JeVybran = false;
+                vlastnik.JeVybran = false;
                 e.Handled = true;
             }
         }
