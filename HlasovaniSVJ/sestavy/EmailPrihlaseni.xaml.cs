@@ -446,7 +446,7 @@ namespace HlasovaniSVJ.sestavy
                 backgroundWorker.WorkerReportsProgress = true;
                 backgroundWorker.DoWork += new DoWorkEventHandler(backgroundWorker_OdesilaniEmailu);
                 backgroundWorker.ProgressChanged += new ProgressChangedEventHandler(backgroundWorker_ProgressChanged);
-                backgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(backgroundWoker_RunWorkerCompleted);
+                backgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(backgroundWorker_RunWorkerCompleted);
                 Mouse.OverrideCursor = Cursors.Wait;
                 backgroundWorker.RunWorkerAsync();
             }
@@ -637,7 +637,7 @@ namespace HlasovaniSVJ.sestavy
         /// <summary>
         /// Událost pro konec zpracování v background workeru
         /// </summary>
-        private void backgroundWoker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        private void backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // RunWorkerCompleted is raised on the UI thread, so the window and cursor can be
             // touched directly.
