@@ -460,7 +460,7 @@ namespace HlasovaniSVJ.sestavy
             PerRollam perRollam = null;
             Pozvanka pozvanka = null;
             byte[] priloha = null;
-            BodyBuilder prilohaMailu = null;
+            BodyBuilder obsahMailu = null;
 
             try
             {
@@ -524,9 +524,9 @@ namespace HlasovaniSVJ.sestavy
                         this.Dispatcher.Invoke(() =>
                         {
                             //Vytvořím soubor E-mailu
-                            prilohaMailu = new BodyBuilder();
+                            obsahMailu = new BodyBuilder();
                             MimeEntity data = null;
-                            prilohaMailu.TextBody = textBoxObsahZpravy.Text;
+                            obsahMailu.TextBody = textBoxObsahZpravy.Text;
 
                             if (!KteraSchuze.PerRollam)
                             {
@@ -536,14 +536,14 @@ namespace HlasovaniSVJ.sestavy
                                 pozvanka = new Pozvanka(KteraSchuze, null);
                                 priloha = pozvanka.VratitPDF(KteraSchuze, vlastnik);
                                 pozvanka.Close();
-                                data = prilohaMailu.Attachments.Add("Pozvanka.pdf", priloha);
+                                data = obsahMailu.Attachments.Add("Pozvanka.pdf", priloha);
                             }
                             else
                             {
                                 perRollam = new PerRollam(KteraSchuze, null, TisknoutCaroveKody);
                                 priloha = perRollam.VratitPDF(KteraSchuze, vlastnik, TisknoutCaroveKody);
                                 perRollam.Close();
-                                data = prilohaMailu.Attachments.Add("Hlasovaci_formular.pdf", priloha);
+                                data = obsahMailu.Attachments.Add("Hlasovaci_formular.pdf", priloha);
                             }
 
                             foreach (Priloha prilohaSoubor in SeznamPriloh)
@@ -553,7 +553,7 @@ namespace HlasovaniSVJ.sestavy
                                 // sent.
                                 if (File.Exists(prilohaSoubor.Cesta))
                                 {
-                                    data = prilohaMailu.Attachments.Add(prilohaSoubor.Nazev, prilohaSoubor.PrilohaByte);
+                                    data = obsahMailu.Attachments.Add(prilohaSoubor.Nazev, prilohaSoubor.PrilohaByte);
                                 }
                             }
                             // data is never null here because the generated PDF is always added
@@ -572,11 +572,11 @@ namespace HlasovaniSVJ.sestavy
 
                             if (_certifikat == null)
                             {
-                                OdeslatEmail(EmailOdesilatele, vlastnik.Email, client, textBoxPredmetZpravy.Text, prilohaMailu);
+                                OdeslatEmail(EmailOdesilatele, vlastnik.Email, client, textBoxPredmetZpravy.Text, obsahMailu);
                             }
                             else
                             {
-                                OdeslatEmailSigned(EmailOdesilatele, vlastnik.Email, client, textBoxPredmetZpravy.Text, prilohaMailu, _certifikat);
+                                OdeslatEmailSigned(EmailOdesilatele, vlastnik.Email, client, textBoxPredmetZpravy.Text, obsahMailu, _certifikat);
                             }
                         });
 
