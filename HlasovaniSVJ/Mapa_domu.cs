@@ -224,63 +224,59 @@ namespace HlasovaniSVJ
             {
                 // Finds the largest denominator in the entrance. Every numerator is rescaled to
                 // that denominator so the shares can be compared.
-                int max = 0;
-                double minSirkaCelehoVchodu = double.MaxValue;
-                double maxSirkaCelehoVchodu = 0;
+                int maxJmenovatel = 0;
+                double minPrepocitanyCitatel = double.MaxValue;
+                double maxPrepocitanyCitatel = 0;
 
                 foreach (var item in SeznamVsechButtonJednotekVeVchodu)
                 {
-                    int citatelPodilu = item.KteraJednotka.PodilnaSVJJmenovatel;
-                    if (citatelPodilu > max)
+                    int jmenovatel = item.KteraJednotka.PodilnaSVJJmenovatel;
+                    if (jmenovatel > maxJmenovatel)
                     {
-                        max=citatelPodilu;
+                        maxJmenovatel=jmenovatel;
                     }
                 }
 
                 foreach (var item in SeznamVsechButtonJednotekVeVchodu)
                 {
-                    int vypocetSkutecnehoVelikostiJednotky = item.KteraJednotka.PodilnaSVJCitatel;
-                    int vypocetMaximalniPosibileVelikostiJednotky = item.KteraJednotka.PodilnaSVJJmenovatel;
+                    int citatel = item.KteraJednotka.PodilnaSVJCitatel;
+                    int jmenovatel = item.KteraJednotka.PodilnaSVJJmenovatel;
 
                     // Integer division: this is exact only when each denominator divides the
                     // largest one. A zero denominator throws. Example: 30/1000 and 5/500 give
                     // 1000/500 = 2, so 5 becomes 10, compared with 30.
-                    int maximalniJmenovatel = max / vypocetMaximalniPosibileVelikostiJednotky;
+                    int nasobitel = maxJmenovatel / jmenovatel;
 
-                    int vysledneCislo = vypocetSkutecnehoVelikostiJednotky * maximalniJmenovatel;
+                    item.PrepocitanyCitatel=citatel * nasobitel;
 
-                    item.PrepocitanyCitatel=vysledneCislo;
-
-                    if (item.PrepocitanyCitatel>maxSirkaCelehoVchodu)
+                    if (item.PrepocitanyCitatel>maxPrepocitanyCitatel)
                     {
-                        maxSirkaCelehoVchodu=item.PrepocitanyCitatel;
+                        maxPrepocitanyCitatel=item.PrepocitanyCitatel;
                     }
 
-                    if (item.PrepocitanyCitatel < minSirkaCelehoVchodu)
+                    if (item.PrepocitanyCitatel < minPrepocitanyCitatel)
                     {
-                        minSirkaCelehoVchodu=item.PrepocitanyCitatel;
+                        minPrepocitanyCitatel=item.PrepocitanyCitatel;
                     }
                 }
 
 
                 foreach (var item in SeznamVsechButtonJednotekVeVchodu)
                 {
-                    double soucasnaView = item.PrepocitanyCitatel;
-
                     int bazovaSirka = 50;
 
                     // Maps the rescaled share onto 0 to 100 between the smallest and largest in
                     // the entrance. In the example above, 10 maps to 0 and 30 maps to 100.
-                    double vysledekselEach = ((soucasnaView-minSirkaCelehoVchodu)*100)/(maxSirkaCelehoVchodu-minSirkaCelehoVchodu);
+                    double relativniVelikost = ((item.PrepocitanyCitatel-minPrepocitanyCitatel)*100)/(maxPrepocitanyCitatel-minPrepocitanyCitatel);
 
                     // If every share is equal the division is 0/0 and gives NaN, so every unit
                     // gets the base width.
-                    if (double.IsNaN(vysledekselEach))
-                        vysledekselEach=0;
+                    if (double.IsNaN(relativniVelikost))
+                        relativniVelikost=0;
 
                     // Example: (50 + 0) * 2 = 100 px for the smallest share and (50 + 100) * 2 =
                     // 300 px for the largest.
-                    item.Width=(bazovaSirka+vysledekselEach)*2;
+                    item.Width=(bazovaSirka+relativniVelikost)*2;
                 }
             }
             catch (Exception ex)
