@@ -145,7 +145,7 @@ namespace HlasovaniSVJ
                     {
                         // A floor that is not a number is treated as floor 0, the same way the
                         // floor counting methods treat it.
-                        int podlaziItemu = int.TryParse(item.PodlaziJednotky, out int naz) ? naz : 0;
+                        int podlaziItemu = int.TryParse(item.PodlaziJednotky, out int cislo) ? cislo : 0;
 
                         if (podlaziItemu==patro.CisloPodlazi)
                         {
@@ -302,7 +302,7 @@ namespace HlasovaniSVJ
         {
             try
             {
-                BorderBrush=(Brush)Brushes.Gray;
+                BorderBrush=Brushes.Gray;
                 BorderThickness=new Thickness(2);
                 HorizontalAlignment=HorizontalAlignment.Center;
                 VerticalAlignment=VerticalAlignment.Bottom;
@@ -345,16 +345,16 @@ namespace HlasovaniSVJ
             try
             {
                 // Counts distinct floor numbers. All unparsable floors fall together under 0.
-                HashSet<int> hash = new HashSet<int>();
+                HashSet<int> cislaPodlazi = new HashSet<int>();
 
                 foreach (var item in SeznamVsechJednotekVeVchodu)
                 {
                     int i;
                     int podlazi = int.TryParse(item.PodlaziJednotky, out i) ? i : 0;
 
-                    hash.Add(podlazi);
+                    cislaPodlazi.Add(podlazi);
                 }
-                PocetPodlazi=hash.Count;
+                PocetPodlazi=cislaPodlazi.Count;
             }
             catch (Exception ex)
             {
@@ -370,8 +370,8 @@ namespace HlasovaniSVJ
                 int nejvyssi = 0;
                 foreach (var item in seznamJednotek)
                 {
-                    int ab;
-                    int podlazi = int.TryParse(item.PodlaziJednotky, out ab) ? ab : 0;
+                    int cislo;
+                    int podlazi = int.TryParse(item.PodlaziJednotky, out cislo) ? cislo : 0;
                     if (podlazi > nejvyssi)
                     {
                         nejvyssi=podlazi;
@@ -397,8 +397,8 @@ namespace HlasovaniSVJ
                 int nejnizsi = 0;
                 foreach (var item in seznamJednotek)
                 {
-                    int ab;
-                    int podlazi = int.TryParse(item.PodlaziJednotky, out ab) ? ab : 0;
+                    int cislo;
+                    int podlazi = int.TryParse(item.PodlaziJednotky, out cislo) ? cislo : 0;
                     if (podlazi < nejnizsi)
                     {
                         nejnizsi=podlazi;
@@ -450,7 +450,7 @@ namespace HlasovaniSVJ
                 double realnaSirkaStrechy = KeKterymuVchoduPatri.DelkaVchodu;
                 // The top edge runs from 25% to 75% of the width, 50 px above the base. For a 400
                 // px entrance it spans 100 to 300.
-                Polygon pptk = new Polygon()
+                Polygon obrysStrechy = new Polygon()
                 {
                     Stroke=Brushes.Black,
                     StrokeThickness=3,
@@ -477,7 +477,7 @@ namespace HlasovaniSVJ
                 };
 
                 // The text is added after the polygon so the number is drawn on top of the roof.
-                pomocnyGrid.Children.Add(pptk);
+                pomocnyGrid.Children.Add(obrysStrechy);
 
                 pomocnyGrid.Children.Add(cisloVchodu);
 
