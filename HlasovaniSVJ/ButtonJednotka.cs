@@ -206,13 +206,13 @@ namespace HlasovaniSVJ
             {
                 // Without clearing, each redraw would stack another line and another number.
                 PomocnyGrid.Children.Clear();
-                Line schovej;
+                Line preskrtnuti;
 
                 if (JeAktivniHlasovat)
                 {
                     // Active units still get the line, only hidden, so the grid has the same two
                     // children in both states.
-                    schovej = new Line()
+                    preskrtnuti = new Line()
                     {
                         X1 = this.Width,
                         Y1 = this.Height,
@@ -223,7 +223,7 @@ namespace HlasovaniSVJ
 
                 else
                 {
-                    schovej = new Line()
+                    preskrtnuti = new Line()
                     {
                         X1 = this.Width,
                         Y1 = this.Height,
@@ -231,7 +231,7 @@ namespace HlasovaniSVJ
                     };
                 };
 
-                PomocnyGrid.Children.Add(schovej);
+                PomocnyGrid.Children.Add(preskrtnuti);
 
                 // The number is read at redraw time, so a new CisloJednotky shows only after the
                 // next resize or JeAktivniHlasovat change. It is added after the line so it draws
