@@ -437,13 +437,13 @@ namespace HlasovaniSVJ
         /// <summary>
         /// Nastavení posuvníku pro přibližování/oddalování gridu v závislosti na hodnotě posuvníku
         /// </summary>
-        private void GridZooming(double newValue)
+        private void GridZooming(double krok)
         {
             try
             {
                 // Rounding to two places keeps the 0.1 step from building up floating-point error
                 // over repeated steps.
-                newValue = Math.Round(newValue, 2);
+                krok = Math.Round(krok, 2);
                 double hodnotaOddalena = 0.7;
                 double hodnotaPriblizena = 4;
                 // A step is applied only while the current scale is within 0.7 to 4, the same
@@ -452,7 +452,7 @@ namespace HlasovaniSVJ
                 {
                     if (LayoutRoot.LayoutTransform.Value.M11 <= hodnotaPriblizena && LayoutRoot.LayoutTransform.Value.M22 <= hodnotaPriblizena)
                     {
-                        LayoutRoot.LayoutTransform = new ScaleTransform(LayoutRoot.LayoutTransform.Value.M11 + newValue, LayoutRoot.LayoutTransform.Value.M22 + newValue);
+                        LayoutRoot.LayoutTransform = new ScaleTransform(LayoutRoot.LayoutTransform.Value.M11 + krok, LayoutRoot.LayoutTransform.Value.M22 + krok);
                     }
                 }
 
@@ -466,10 +466,9 @@ namespace HlasovaniSVJ
                     LayoutRoot.LayoutTransform = new ScaleTransform(hodnotaOddalena, hodnotaOddalena);
                 }
 
-                double hodnota = LayoutRoot.LayoutTransform.Value.M11;
                 // Setting the slider raises sliderZooming_ValueChanged, which sets the same scale
                 // again, so the slider and the map stay in step.
-                sliderZooming.Value = hodnota;
+                sliderZooming.Value = LayoutRoot.LayoutTransform.Value.M11;
             }
             catch (Exception ex)
             {
@@ -591,9 +590,7 @@ namespace HlasovaniSVJ
                 // Pokud je kliknuté tlačítko
                 if (e.Source is ButtonJednotka)
                 {
-                    ButtonJednotka _buttonJednotka = (ButtonJednotka)e.Source;
-
-                    VybraneTlacitko = _buttonJednotka;
+                    VybraneTlacitko = (ButtonJednotka)e.Source;
 
                     // The menu is built again on each click so that its items match whether the
                     // unit votes at that moment.
