@@ -49,21 +49,21 @@ namespace HlasovaniSVJ
             GridNoveJednotky.Visibility = Visibility.Visible;
             GridNoviVlastnici.Visibility = Visibility.Visible;
 
-            TextRange textRange = new TextRange(BoxJednotky.Document.ContentStart, BoxJednotky.Document.ContentEnd);
-            var jednotky = textRange.Text;
+            TextRange textRangeJednotky = new TextRange(BoxJednotky.Document.ContentStart, BoxJednotky.Document.ContentEnd);
+            var jednotky = textRangeJednotky.Text;
 
-            TextRange textRange2 = new TextRange(BoxVlastnici.Document.ContentStart, BoxVlastnici.Document.ContentEnd);
-            var vlastnici = textRange2.Text;
+            TextRange textRangeVlastnici = new TextRange(BoxVlastnici.Document.ContentStart, BoxVlastnici.Document.ContentEnd);
+            var vlastnici = textRangeVlastnici.Text;
 
             // Units are one comma-separated list; line breaks inside it are stripped per item, so
             // "14/1,\r\n14/2" gives two units.
-            string[] split = jednotky.Split(new Char[] { ',' });
+            string[] cislaJednotek = jednotky.Split(new Char[] { ',' });
 
             // An empty RichTextBox still yields a single "\r\n", so this skips adding one blank
             // unit when nothing was pasted.
             if (jednotky != "\r\n")
             {
-                foreach (string s in split)
+                foreach (string s in cislaJednotek)
                 {
                      NoveJednotky.Add(new Jednotka { CisloJednotky=s.Replace("\r\n","").Trim() });
                      
