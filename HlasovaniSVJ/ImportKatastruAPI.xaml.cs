@@ -54,9 +54,9 @@ namespace HlasovaniSVJ
             JeImportDokoncen = false;
         }
 
-        private static void ZmenaStavuPrihlaseni(bool _AnoNe)
+        private static void ZmenaStavuPrihlaseni(bool prihlaseno)
         {
-            JePrihlaseno = _AnoNe;
+            JePrihlaseno = prihlaseno;
         }
 
         private void ZiskatSeznamSestav()
@@ -486,9 +486,9 @@ namespace HlasovaniSVJ
                 return;
             }
 
-            var seznamJednotek = HledaniListVlastnictvi.VratSestavuPodleID(stavSestavy.idSestavy);
+            var nactenaSestava = HledaniListVlastnictvi.VratSestavuPodleID(stavSestavy.idSestavy);
 
-            SeznamJednotek = new ObservableCollection<JednotkaKatastr>(seznamJednotek.seznamJednotek);
+            SeznamJednotek = new ObservableCollection<JednotkaKatastr>(nactenaSestava.seznamJednotek);
 
             PrevestJednotkyDoHlasovani();
             JeImportDokoncen = true;
