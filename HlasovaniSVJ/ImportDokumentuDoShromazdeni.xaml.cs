@@ -134,14 +134,14 @@ namespace HlasovaniSVJ
         {
             try
             {
-                object temp = mainRTB.Selection.GetPropertyValue(Inline.FontWeightProperty);
+                object hodnota = mainRTB.Selection.GetPropertyValue(Inline.FontWeightProperty);
                 // GetPropertyValue returns UnsetValue when the selection mixes formats. In that
                 // case the toggle shows unchecked.
-                btnBold.IsChecked = (temp != DependencyProperty.UnsetValue) && (temp.Equals(FontWeights.Bold));
-                temp = mainRTB.Selection.GetPropertyValue(Inline.FontStyleProperty);
-                btnItalic.IsChecked = (temp != DependencyProperty.UnsetValue) && (temp.Equals(FontStyles.Italic));
-                temp = mainRTB.Selection.GetPropertyValue(Inline.TextDecorationsProperty);
-                btnUnderline.IsChecked = (temp != DependencyProperty.UnsetValue) && (temp.Equals(TextDecorations.Underline));
+                btnBold.IsChecked = (hodnota != DependencyProperty.UnsetValue) && (hodnota.Equals(FontWeights.Bold));
+                hodnota = mainRTB.Selection.GetPropertyValue(Inline.FontStyleProperty);
+                btnItalic.IsChecked = (hodnota != DependencyProperty.UnsetValue) && (hodnota.Equals(FontStyles.Italic));
+                hodnota = mainRTB.Selection.GetPropertyValue(Inline.TextDecorationsProperty);
+                btnUnderline.IsChecked = (hodnota != DependencyProperty.UnsetValue) && (hodnota.Equals(TextDecorations.Underline));
             }
             catch (Exception ex)
             {
@@ -573,12 +573,12 @@ namespace HlasovaniSVJ
                     {
                         if (inline is Run)
                         {
-                            Run newRun = (Run)inline;
-                            radek.Text += newRun.Text;
+                            Run run = (Run)inline;
+                            radek.Text += run.Text;
                             // All text is first reset to black, so colours from a previous
                             // verification do not remain on lines that no longer match.
-                            newRun.Foreground = Brushes.Black;
-                            radek.SeznamPuvodnichRadku.Add(newRun);
+                            run.Foreground = Brushes.Black;
+                            radek.SeznamPuvodnichRadku.Add(run);
                         }
 
                         else if (inline is Span)
@@ -776,15 +776,15 @@ namespace HlasovaniSVJ
                             // An empty kvorum value leaves the enum's default, and the line is not
                             // coloured.
                             Otazka.Kvorum jakSchvalit = default(Otazka.Kvorum);
-                            var radekKvorumTemp = textRadku.Replace(nalezenyVyraz, "").Trim();
+                            var hodnotaKvora = textRadku.Replace(nalezenyVyraz, "").Trim();
 
-                            if (!string.IsNullOrEmpty(radekKvorumTemp))
+                            if (!string.IsNullOrEmpty(hodnotaKvora))
                             {
-                                radekKvorumTemp = char.ToUpper(radekKvorumTemp[0]) + radekKvorumTemp.Substring(1);
+                                hodnotaKvora = char.ToUpper(hodnotaKvora[0]) + hodnotaKvora.Substring(1);
                                 // The value is matched against the enum descriptions after its
                                 // first letter is capitalised, so "nadpoloviční…" and
                                 // "Nadpoloviční…" resolve the same way.
-                                jakSchvalit = FunkceAplikace.GetEnumValueFromDescription<Otazka.Kvorum>(radekKvorumTemp);
+                                jakSchvalit = FunkceAplikace.GetEnumValueFromDescription<Otazka.Kvorum>(hodnotaKvora);
 
                                 foreach (Run odstavec in radek.SeznamPuvodnichRadku)
                                 {
