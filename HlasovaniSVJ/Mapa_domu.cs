@@ -349,8 +349,8 @@ namespace HlasovaniSVJ
 
                 foreach (var item in SeznamVsechJednotekVeVchodu)
                 {
-                    int i;
-                    int podlazi = int.TryParse(item.PodlaziJednotky, out i) ? i : 0;
+                    int cislo;
+                    int podlazi = int.TryParse(item.PodlaziJednotky, out cislo) ? cislo : 0;
 
                     cislaPodlazi.Add(podlazi);
                 }
