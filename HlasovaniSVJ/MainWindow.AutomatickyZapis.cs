@@ -37,48 +37,48 @@ namespace HlasovaniSVJ
 				// caret is moved to the end of that piece. This is what lets the next piece append
 				// after it instead of overwriting it, so the order of the steps is the order on
 				// the page.
-				TextRange s = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
-				s.Text = "Návrh usnesení: ";
-				s.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
-                s.ApplyPropertyValue(Inline.TextDecorationsProperty, TextDecorations.Underline);
-				richTextBox.CaretPosition = s.End;
+				TextRange navrhPopisek = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
+				navrhPopisek.Text = "Návrh usnesení: ";
+				navrhPopisek.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
+                navrhPopisek.ApplyPropertyValue(Inline.TextDecorationsProperty, TextDecorations.Underline);
+				richTextBox.CaretPosition = navrhPopisek.End;
 
-				TextRange s1 = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
-				s1.Text = Environment.NewLine + otazka.TextOtazky;
-                s1.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
-				s1.ApplyPropertyValue(Inline.TextDecorationsProperty, null);
-				richTextBox.CaretPosition = s1.End;
+				TextRange navrhText = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
+				navrhText.Text = Environment.NewLine + otazka.TextOtazky;
+                navrhText.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
+				navrhText.ApplyPropertyValue(Inline.TextDecorationsProperty, null);
+				richTextBox.CaretPosition = navrhText.End;
 
 				// The time line is written only when at least one of start or end has been set and
 				// the item was voted on. If only one is set, the other prints as "00:00" because
 				// it is DateTime.MinValue.
 				if ((otazka.Zacatek != DateTime.MinValue || otazka.Konec != DateTime.MinValue) && !otazka.Nehlasovano)
 				{
-					TextRange s2 = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
-					s2.Text = Environment.NewLine + "Začátek: ";
-                    s2.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Bold);
-					s2.ApplyPropertyValue(Inline.TextDecorationsProperty, null);
-					richTextBox.CaretPosition = s2.End;
+					TextRange zacatekPopisek = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
+					zacatekPopisek.Text = Environment.NewLine + "Začátek: ";
+                    zacatekPopisek.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Bold);
+					zacatekPopisek.ApplyPropertyValue(Inline.TextDecorationsProperty, null);
+					richTextBox.CaretPosition = zacatekPopisek.End;
 
-					TextRange s3 = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
+					TextRange zacatekCas = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
 					// The 45 spaces keep "Konec:" on the same line as the start time, visually
 					// apart from it.
-					s3.Text = otazka.Zacatek.ToString("HH:mm") + new string(' ', 45);
-                    s3.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
-                    s3.ApplyPropertyValue(Inline.TextDecorationsProperty, null);
-					richTextBox.CaretPosition = s3.End;
+					zacatekCas.Text = otazka.Zacatek.ToString("HH:mm") + new string(' ', 45);
+                    zacatekCas.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
+                    zacatekCas.ApplyPropertyValue(Inline.TextDecorationsProperty, null);
+					richTextBox.CaretPosition = zacatekCas.End;
 
-					TextRange s4 = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
-					s4.Text = "Konec: ";
-                    s4.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Bold);
-					s4.ApplyPropertyValue(Inline.TextDecorationsProperty, null);
-					richTextBox.CaretPosition = s4.End;
+					TextRange konecPopisek = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
+					konecPopisek.Text = "Konec: ";
+                    konecPopisek.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Bold);
+					konecPopisek.ApplyPropertyValue(Inline.TextDecorationsProperty, null);
+					richTextBox.CaretPosition = konecPopisek.End;
 
-					TextRange s5 = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
-					s5.Text = otazka.Konec.ToString("HH:mm");
-                    s5.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
-					s5.ApplyPropertyValue(Inline.TextDecorationsProperty, null);
-					richTextBox.CaretPosition = s5.End;
+					TextRange konecCas = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
+					konecCas.Text = otazka.Konec.ToString("HH:mm");
+                    konecCas.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
+					konecCas.ApplyPropertyValue(Inline.TextDecorationsProperty, null);
+					richTextBox.CaretPosition = konecCas.End;
 				}
 
 				// Maps the character count of a percentage string to the number of spaces that
@@ -94,95 +94,95 @@ namespace HlasovaniSVJ
 
 				if (otazka.Nehlasovano)
 				{
-					TextRange s13 = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
-					s13.Text = Environment.NewLine + "O usnesení nebylo hlasováno." + Environment.NewLine;
-                    s13.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Bold);
-					richTextBox.CaretPosition = s13.End;
+					TextRange nehlasovanoText = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
+					nehlasovanoText.Text = Environment.NewLine + "O usnesení nebylo hlasováno." + Environment.NewLine;
+                    nehlasovanoText.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Bold);
+					richTextBox.CaretPosition = nehlasovanoText.End;
 				}
 				else if (otazka.JakSchvalit == Otazka.Kvorum.PouzeNaVedomi)
 				{
-					TextRange s14 = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
-					s14.Text = Environment.NewLine + "Usnesení: ";
-                    s14.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
-					richTextBox.CaretPosition = s14.End;
+					TextRange usneseniPopisek = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
+					usneseniPopisek.Text = Environment.NewLine + "Usnesení: ";
+                    usneseniPopisek.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
+					richTextBox.CaretPosition = usneseniPopisek.End;
 
-					TextRange s15 = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
-					s15.Text = "Pouze na vědomí" + Environment.NewLine;
-                    s15.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Bold);
-					richTextBox.CaretPosition = s15.End;
+					TextRange naVedomiText = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
+					naVedomiText.Text = "Pouze na vědomí" + Environment.NewLine;
+                    naVedomiText.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Bold);
+					richTextBox.CaretPosition = naVedomiText.End;
 				}
 				else
 				{
-					TextRange s6 = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
-					s6.Text = Environment.NewLine + "Pro: ";
-					richTextBox.CaretPosition = s6.End;
+					TextRange proPopisek = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
+					proPopisek.Text = Environment.NewLine + "Pro: ";
+					richTextBox.CaretPosition = proPopisek.End;
 
-					TextRange s7 = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
-					s7.Text = pomHlasovano == "pritomny" ? otazka.H_proZpritomnych.ToString() + " %" : otazka.H_proZeVsech.ToString() + " %";
-                    s7.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Bold);
-					richTextBox.CaretPosition = s7.End;
+					TextRange proHodnota = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
+					proHodnota.Text = pomHlasovano == "pritomny" ? otazka.H_proZpritomnych.ToString() + " %" : otazka.H_proZeVsech.ToString() + " %";
+                    proHodnota.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Bold);
+					richTextBox.CaretPosition = proHodnota.End;
 
-					TextRange s8 = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
-					s8.Text = new string(' ', pomHlasovano == "pritomny" ? (padding[otazka.H_proZpritomnych.ToString().Length]) : (padding[otazka.H_proZeVsech.ToString().Length])) + "Proti: ";
-                    s8.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
-					richTextBox.CaretPosition = s8.End;
+					TextRange protiPopisek = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
+					protiPopisek.Text = new string(' ', pomHlasovano == "pritomny" ? (padding[otazka.H_proZpritomnych.ToString().Length]) : (padding[otazka.H_proZeVsech.ToString().Length])) + "Proti: ";
+                    protiPopisek.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
+					richTextBox.CaretPosition = protiPopisek.End;
 
-					TextRange s9 = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
-					s9.Text = pomHlasovano == "pritomny" ? otazka.H_protiZpritomnych.ToString() + " % " : otazka.H_protiZeVsech.ToString() + " %";
-                    s9.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Bold);
-					richTextBox.CaretPosition = s9.End;
+					TextRange protiHodnota = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
+					protiHodnota.Text = pomHlasovano == "pritomny" ? otazka.H_protiZpritomnych.ToString() + " % " : otazka.H_protiZeVsech.ToString() + " %";
+                    protiHodnota.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Bold);
+					richTextBox.CaretPosition = protiHodnota.End;
 
-					TextRange s10 = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
-					s10.Text = new string(' ', pomHlasovano == "pritomny" ? (padding[otazka.H_protiZpritomnych.ToString().Length]) : (padding[otazka.H_protiZeVsech.ToString().Length])) + "Zdrželo se: ";
-                    s10.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
-					richTextBox.CaretPosition = s10.End;
+					TextRange zdrzeloSePopisek = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
+					zdrzeloSePopisek.Text = new string(' ', pomHlasovano == "pritomny" ? (padding[otazka.H_protiZpritomnych.ToString().Length]) : (padding[otazka.H_protiZeVsech.ToString().Length])) + "Zdrželo se: ";
+                    zdrzeloSePopisek.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
+					richTextBox.CaretPosition = zdrzeloSePopisek.End;
 
-					TextRange s11 = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
-					s11.Text = pomHlasovano == "pritomny" ? otazka.H_zdrzelZpritomnych.ToString() + " % " : otazka.H_zdrzelZeVsech.ToString() + " %";
-                    s11.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Bold);
-					richTextBox.CaretPosition = s11.End;
+					TextRange zdrzeloSeHodnota = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
+					zdrzeloSeHodnota.Text = pomHlasovano == "pritomny" ? otazka.H_zdrzelZpritomnych.ToString() + " % " : otazka.H_zdrzelZeVsech.ToString() + " %";
+                    zdrzeloSeHodnota.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Bold);
+					richTextBox.CaretPosition = zdrzeloSeHodnota.End;
 
-					TextRange s12 = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
-					s12.Text = new string(' ', pomHlasovano == "pritomny" ? (padding[otazka.H_zdrzelZpritomnych.ToString().Length]) : (padding[otazka.H_zdrzelZeVsech.ToString().Length])) + "Návrh přijat: ";
-                    s12.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
-					richTextBox.CaretPosition = s12.End;
+					TextRange prijatPopisek = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
+					prijatPopisek.Text = new string(' ', pomHlasovano == "pritomny" ? (padding[otazka.H_zdrzelZpritomnych.ToString().Length]) : (padding[otazka.H_zdrzelZeVsech.ToString().Length])) + "Návrh přijat: ";
+                    prijatPopisek.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
+					richTextBox.CaretPosition = prijatPopisek.End;
 
-					TextRange s13 = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
-					s13.Text = (otazka.U_schvaleno ? "Ano" : "Ne") + Environment.NewLine;
-                    s13.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Bold);
-					richTextBox.CaretPosition = s13.End;
+					TextRange prijatHodnota = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
+					prijatHodnota.Text = (otazka.U_schvaleno ? "Ano" : "Ne") + Environment.NewLine;
+                    prijatHodnota.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Bold);
+					richTextBox.CaretPosition = prijatHodnota.End;
 				}
 
                 // The unit lines appear only when voting by units is selected in the window.
                 if (rbJednotky.IsChecked == true)
 				{
-					TextRange s13 = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
-					s13.Text = "Zastoupené jednotky: ";
-                    s13.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Bold);
-					richTextBox.CaretPosition = s13.End;
+					TextRange zastoupenePopisek = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
+					zastoupenePopisek.Text = "Zastoupené jednotky: ";
+                    zastoupenePopisek.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Bold);
+					richTextBox.CaretPosition = zastoupenePopisek.End;
 
-					TextRange s14 = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
+					TextRange zastoupeneHodnota = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
 					// Prints the count and its percentage, e.g. "12 (60 %)", padded by the length
 					// of the percentage string so the unrepresented units stay aligned.
-					s14.Text = otazka.U_pritomno.ToString() + " (" + otazka.U_pritomnoProcent.ToString() + " %)" + new string(' ', padding[otazka.U_pritomnoProcent.ToString().Length]);
-                    s14.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
-					richTextBox.CaretPosition = s14.End;
+					zastoupeneHodnota.Text = otazka.U_pritomno.ToString() + " (" + otazka.U_pritomnoProcent.ToString() + " %)" + new string(' ', padding[otazka.U_pritomnoProcent.ToString().Length]);
+                    zastoupeneHodnota.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
+					richTextBox.CaretPosition = zastoupeneHodnota.End;
 
-					TextRange s15 = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
-					s15.Text = "Nezastoupené jednotky: ";
-                    s15.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Bold);
-					richTextBox.CaretPosition = s15.End;
+					TextRange nezastoupenePopisek = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
+					nezastoupenePopisek.Text = "Nezastoupené jednotky: ";
+                    nezastoupenePopisek.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Bold);
+					richTextBox.CaretPosition = nezastoupenePopisek.End;
 
-					TextRange s16 = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
-					s16.Text = otazka.U_nepritomno.ToString() + " (" + otazka.U_nepritomnoProcent.ToString() + " %)" + Environment.NewLine;
-                    s16.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
-					richTextBox.CaretPosition = s16.End;
+					TextRange nezastoupeneHodnota = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
+					nezastoupeneHodnota.Text = otazka.U_nepritomno.ToString() + " (" + otazka.U_nepritomnoProcent.ToString() + " %)" + Environment.NewLine;
+                    nezastoupeneHodnota.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
+					richTextBox.CaretPosition = nezastoupeneHodnota.End;
 				}
 
-				TextRange s17 = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
-				s17.Text = Environment.NewLine;
-				s17.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
-				richTextBox.CaretPosition = s17.End;
+				TextRange prazdnyRadek = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
+				prazdnyRadek.Text = Environment.NewLine;
+				prazdnyRadek.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
+				richTextBox.CaretPosition = prazdnyRadek.End;
 			}
 			catch (Exception ex)
 			{
@@ -240,18 +240,18 @@ namespace HlasovaniSVJ
 		{
 			try
 			{
-				TextRange s = new TextRange(richTextBox.Selection.Start, richTextBox.Selection.End);
-				s.Text = (JeHlasovaniVyboru ? "Schůze výboru byla ukončena " : "Shromáždění SVJ bylo ukončeno ") +
+				TextRange ukonceni = new TextRange(richTextBox.Selection.Start, richTextBox.Selection.End);
+				ukonceni.Text = (JeHlasovaniVyboru ? "Schůze výboru byla ukončena " : "Shromáždění SVJ bylo ukončeno ") +
 					"v ............. hod." + Environment.NewLine + Environment.NewLine + "Místo konání: " + Schuze.MistoKonani + Environment.NewLine + "Den konání: " + Schuze.DatumKonani.ToString("dd/ MM/ yyyy");
-                s.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
-				richTextBox.CaretPosition = s.End;
+                ukonceni.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
+				richTextBox.CaretPosition = ukonceni.End;
 
 				if (!string.IsNullOrWhiteSpace(Schuze.Predseda))
 				{
-					TextRange s1 = new TextRange(richTextBox.Selection.Start, richTextBox.Selection.End);
-					s1.Text = Environment.NewLine + Environment.NewLine + "Předseda: " + Schuze.Predseda;
-                    s1.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
-					richTextBox.CaretPosition = s1.End;
+					TextRange radekPredsedy = new TextRange(richTextBox.Selection.Start, richTextBox.Selection.End);
+					radekPredsedy.Text = Environment.NewLine + Environment.NewLine + "Předseda: " + Schuze.Predseda;
+                    radekPredsedy.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
+					richTextBox.CaretPosition = radekPredsedy.End;
 				}
 
 				if (!string.IsNullOrWhiteSpace(Schuze.Mistopredseda))
@@ -263,10 +263,10 @@ namespace HlasovaniSVJ
 					{
 						if (!string.IsNullOrWhiteSpace(item))
 						{
-							TextRange s2 = new TextRange(richTextBox.Selection.Start, richTextBox.Selection.End);
-							s2.Text = Environment.NewLine + "Místopředseda: " + item;
-                            s2.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
-							richTextBox.CaretPosition = s2.End;
+							TextRange radekPodpisu = new TextRange(richTextBox.Selection.Start, richTextBox.Selection.End);
+							radekPodpisu.Text = Environment.NewLine + "Místopředseda: " + item;
+                            radekPodpisu.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
+							richTextBox.CaretPosition = radekPodpisu.End;
 						}
 					}
 				}
@@ -276,10 +276,10 @@ namespace HlasovaniSVJ
 					{
 						if (!string.IsNullOrWhiteSpace(item))
 						{
-							TextRange s2 = new TextRange(richTextBox.Selection.Start, richTextBox.Selection.End);
-							s2.Text = Environment.NewLine + "Člen výboru: " + item;
-                            s2.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
-							richTextBox.CaretPosition = s2.End;
+							TextRange radekPodpisu = new TextRange(richTextBox.Selection.Start, richTextBox.Selection.End);
+							radekPodpisu.Text = Environment.NewLine + "Člen výboru: " + item;
+                            radekPodpisu.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
+							richTextBox.CaretPosition = radekPodpisu.End;
 						}
 					}
 				}
@@ -290,10 +290,10 @@ namespace HlasovaniSVJ
 					{
 						if (!string.IsNullOrWhiteSpace(item))
 						{
-							TextRange s2 = new TextRange(richTextBox.Selection.Start, richTextBox.Selection.End);
-							s2.Text = Environment.NewLine + "Ověřovatel: " + item;
-                            s2.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
-							richTextBox.CaretPosition = s2.End;
+							TextRange radekPodpisu = new TextRange(richTextBox.Selection.Start, richTextBox.Selection.End);
+							radekPodpisu.Text = Environment.NewLine + "Ověřovatel: " + item;
+                            radekPodpisu.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
+							richTextBox.CaretPosition = radekPodpisu.End;
 						}
 					}
 				}
