@@ -120,8 +120,8 @@ namespace HlasovaniSVJ
 
                 FlowDocument fd = new FlowDocument();
                 fd.PagePadding = new Thickness(92.59842519685044, 28.3464566929134, 92.59842519685044, 28.3464566929134);
-                TextRange test = new TextRange(fd.ContentStart, fd.ContentEnd);
-                test.Load(stream, DataFormats.Xaml);
+                TextRange obsahTisku = new TextRange(fd.ContentStart, fd.ContentEnd);
+                obsahTisku.Load(stream, DataFormats.Xaml);
 
                 PrintDocumentImageableArea area = null;
                 // This shows the print dialog. If the dialog is cancelled, the writer or the area
@@ -437,49 +437,49 @@ namespace HlasovaniSVJ
         {
             try
             {
-                TextRange tr = new TextRange(richTextBox.Selection.Start, richTextBox.Selection.End);
+                TextRange nadpis = new TextRange(richTextBox.Selection.Start, richTextBox.Selection.End);
                 // The heading and the association name are bold, 24 pt and centered. The rows that
                 // follow reset these properties themselves.
-                tr.Text = (JeHlasovaniVyboru ? "Zápis ze schůze" : checkBoxNahradniShromazdeni.IsChecked == true ? "Zápis z nahradního shromáždění" : "Zápis ze shromáždění") + Environment.NewLine + Schuze.NazevSVJ;
-                tr.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Bold);
-                tr.ApplyPropertyValue(TextElement.FontSizeProperty, 24d);
-                tr.ApplyPropertyValue(Block.TextAlignmentProperty, TextAlignment.Center);
+                nadpis.Text = (JeHlasovaniVyboru ? "Zápis ze schůze" : checkBoxNahradniShromazdeni.IsChecked == true ? "Zápis z nahradního shromáždění" : "Zápis ze shromáždění") + Environment.NewLine + Schuze.NazevSVJ;
+                nadpis.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Bold);
+                nadpis.ApplyPropertyValue(TextElement.FontSizeProperty, 24d);
+                nadpis.ApplyPropertyValue(Block.TextAlignmentProperty, TextAlignment.Center);
                 // Each insertion moves the caret past the inserted text. The next TextRange starts
                 // at the caret, so the blocks are chained in order instead of overwriting one
                 // another.
-                richTextBox.CaretPosition = tr.End;
+                richTextBox.CaretPosition = nadpis.End;
 
-                TextRange tr3 = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
-                tr3.Text = Environment.NewLine;
-                richTextBox.CaretPosition = tr3.End;
+                TextRange prazdnyRadek = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
+                prazdnyRadek.Text = Environment.NewLine;
+                richTextBox.CaretPosition = prazdnyRadek.End;
 
 
-                TextRange tr1 = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
+                TextRange radekDatum = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
                 // In a custom format '/' is replaced by the current culture's date separator. The
                 // literal spaces then follow each separator.
-                tr1.Text = Environment.NewLine + "Datum konání: " + Schuze.DatumKonani.ToString("dd/ MM/ yyyy");
-                tr1.ApplyPropertyValue(TextElement.FontSizeProperty, 14d);
-                tr1.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
-                tr1.ApplyPropertyValue(Block.TextAlignmentProperty, TextAlignment.Left);
-                richTextBox.CaretPosition = tr1.End;
+                radekDatum.Text = Environment.NewLine + "Datum konání: " + Schuze.DatumKonani.ToString("dd/ MM/ yyyy");
+                radekDatum.ApplyPropertyValue(TextElement.FontSizeProperty, 14d);
+                radekDatum.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
+                radekDatum.ApplyPropertyValue(Block.TextAlignmentProperty, TextAlignment.Left);
+                richTextBox.CaretPosition = radekDatum.End;
 
 
-                TextRange tr2 = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
+                TextRange radekCas = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
                 // CasKonani is formatted as a TimeSpan, where the colon must be escaped to be
                 // taken literally.
-                tr2.Text = Environment.NewLine + "Čas konání: " + Schuze.CasKonani.ToString(@"hh\:mm") + " hod.";
-                richTextBox.CaretPosition = tr2.End;
+                radekCas.Text = Environment.NewLine + "Čas konání: " + Schuze.CasKonani.ToString(@"hh\:mm") + " hod.";
+                richTextBox.CaretPosition = radekCas.End;
 
-                TextRange tr4 = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
-                tr4.Text = Environment.NewLine + "Místo konání: " + Schuze.MistoKonani;
-                richTextBox.CaretPosition = tr4.End;
+                TextRange radekMisto = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
+                radekMisto.Text = Environment.NewLine + "Místo konání: " + Schuze.MistoKonani;
+                richTextBox.CaretPosition = radekMisto.End;
 
-                TextRange tr5 = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
-                var select = cmbNazevSVJ.SelectedItem as LicenceSVJ;
+                TextRange radekIC = new TextRange(richTextBox.CaretPosition, richTextBox.Selection.End);
+                var licence = cmbNazevSVJ.SelectedItem as LicenceSVJ;
                 // When no licence item is selected, the null-conditional gives an empty IČ and the
                 // label is still written.
-                tr5.Text = Environment.NewLine + "IČ SVJ: " + select?.ICSVJ + Environment.NewLine + Environment.NewLine;
-                richTextBox.CaretPosition = tr5.End;
+                radekIC.Text = Environment.NewLine + "IČ SVJ: " + licence?.ICSVJ + Environment.NewLine + Environment.NewLine;
+                richTextBox.CaretPosition = radekIC.End;
             }
             catch (Exception ex)
             {
@@ -497,36 +497,36 @@ namespace HlasovaniSVJ
             {
                 if (Schuze.Otazky.Count > 0)
                 {
-                    TextRange tr4 = new TextRange(richTextBox.Selection.Start, richTextBox.Selection.End);
+                    TextRange usnasenischopnost = new TextRange(richTextBox.Selection.Start, richTextBox.Selection.End);
                     // Only the first question's quorum flag decides this sentence, and the
                     // sentence is left out entirely when there are no questions. Committee,
                     // substitute-assembly and ordinary-assembly wording are chosen in that order
                     // of precedence.
-                    tr4.Text = (Schuze.Otazky[0].U_usnasenischopna ? (JeHlasovaniVyboru ? "Schůze je usnášeníschopná." : checkBoxNahradniShromazdeni.IsChecked == true ? "Náhradní shromáždění je usnášeníschopné." : "Shromáždění je usnášeníschopné.") : (JeHlasovaniVyboru ? "Schůze není usnášeníschopná." : checkBoxNahradniShromazdeni.IsChecked == false ? "Shromáždění není usnášeníschopné." : "Náhradní shromáždění není usnášeníschopné.")) + Environment.NewLine + Environment.NewLine;
-                    tr4.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Bold);
-                    tr4.ApplyPropertyValue(Block.TextAlignmentProperty, TextAlignment.Left);
-                    richTextBox.CaretPosition = tr4.End;
+                    usnasenischopnost.Text = (Schuze.Otazky[0].U_usnasenischopna ? (JeHlasovaniVyboru ? "Schůze je usnášeníschopná." : checkBoxNahradniShromazdeni.IsChecked == true ? "Náhradní shromáždění je usnášeníschopné." : "Shromáždění je usnášeníschopné.") : (JeHlasovaniVyboru ? "Schůze není usnášeníschopná." : checkBoxNahradniShromazdeni.IsChecked == false ? "Shromáždění není usnášeníschopné." : "Náhradní shromáždění není usnášeníschopné.")) + Environment.NewLine + Environment.NewLine;
+                    usnasenischopnost.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Bold);
+                    usnasenischopnost.ApplyPropertyValue(Block.TextAlignmentProperty, TextAlignment.Left);
+                    richTextBox.CaretPosition = usnasenischopnost.End;
                 }
 
-                TextRange tr = new TextRange(richTextBox.Selection.Start, richTextBox.Selection.End);
-                tr.Text = (JeHlasovaniVyboru ? "Program schůze" : "Program shromáždění") + Environment.NewLine + Environment.NewLine;
-                tr.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Bold);
-                tr.ApplyPropertyValue(Block.TextAlignmentProperty, TextAlignment.Left);
-                richTextBox.CaretPosition = tr.End;
+                TextRange nadpis = new TextRange(richTextBox.Selection.Start, richTextBox.Selection.End);
+                nadpis.Text = (JeHlasovaniVyboru ? "Program schůze" : "Program shromáždění") + Environment.NewLine + Environment.NewLine;
+                nadpis.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Bold);
+                nadpis.ApplyPropertyValue(Block.TextAlignmentProperty, TextAlignment.Left);
+                richTextBox.CaretPosition = nadpis.End;
 
                 foreach (var bod in Schuze.ProgramSchuze)
                 {
-                    TextRange tr1 = new TextRange(richTextBox.Selection.Start, richTextBox.Selection.End);
+                    TextRange radekBodu = new TextRange(richTextBox.Selection.Start, richTextBox.Selection.End);
                     // The eight leading spaces indent each agenda line under the heading.
-                    tr1.Text = "        " + bod.BodProgramu + ". " + bod.NazevProgramu + Environment.NewLine;
-                    tr1.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
-                    tr1.ApplyPropertyValue(Block.TextAlignmentProperty, TextAlignment.Left);
-                    richTextBox.CaretPosition = tr1.End;
+                    radekBodu.Text = "        " + bod.BodProgramu + ". " + bod.NazevProgramu + Environment.NewLine;
+                    radekBodu.ApplyPropertyValue(TextElement.FontWeightProperty, FontWeights.Normal);
+                    radekBodu.ApplyPropertyValue(Block.TextAlignmentProperty, TextAlignment.Left);
+                    richTextBox.CaretPosition = radekBodu.End;
                 }
 
-                TextRange tr3 = new TextRange(richTextBox.Selection.Start, richTextBox.Selection.End);
-                tr3.Text = Environment.NewLine;
-                richTextBox.CaretPosition = tr3.End;
+                TextRange prazdnyRadek = new TextRange(richTextBox.Selection.Start, richTextBox.Selection.End);
+                prazdnyRadek.Text = Environment.NewLine;
+                richTextBox.CaretPosition = prazdnyRadek.End;
             }
             catch (Exception ex)
             {
