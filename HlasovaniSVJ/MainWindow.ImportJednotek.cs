@@ -111,20 +111,20 @@ namespace HlasovaniSVJ
         {
             try
             {
-                var myMok = e.Row.Item as Otazka;
+                var otazka = e.Row.Item as Otazka;
 
-                if (myMok == null) return;
+                if (otazka == null) return;
 
                 // A new row (no code yet) gets a code one above the current maximum. Max throws if
                 // there are no resolutions, and the message box is then shown.
-                if (myMok.KodOtazky == 0) myMok.KodOtazky = Schuze.Otazky.Max(a => a.KodOtazky) + 1;
+                if (otazka.KodOtazky == 0) otazka.KodOtazky = Schuze.Otazky.Max(a => a.KodOtazky) + 1;
                 if (Schuze.PerRollam)
                 {
                     // In a vote in writing a default quorum based on those present is not allowed,
                     // so it falls back to PulVsech.
-                    if (myMok.JakSchvalit.ToString().Contains("Pritom"))
+                    if (otazka.JakSchvalit.ToString().Contains("Pritom"))
                     {
-                        myMok.JakSchvalit = Otazka.Kvorum.PulVsech;
+                        otazka.JakSchvalit = Otazka.Kvorum.PulVsech;
                     }
                 }
             }
@@ -210,8 +210,7 @@ namespace HlasovaniSVJ
         {
             try
             {
-                var selectedItem = ((DataGrid)sender);
-                vybrany_ucastnik = selectedItem.SelectedItem as Ucastnik;
+                vybrany_ucastnik = ((DataGrid)sender).SelectedItem as Ucastnik;
                 if (vybrany_ucastnik != null)
                 {
                     GridJednotkyUcastniku.Visibility = System.Windows.Visibility.Visible;
@@ -329,15 +328,14 @@ namespace HlasovaniSVJ
             OpenFileDialog opf = new OpenFileDialog();
             opf.DefaultExt = ".xml";
             opf.Filter = "XML dokumenty (.xml)|*.xml";
-            var result1 = opf.ShowDialog();
-            if (result1 != true) { return; }
+            if (opf.ShowDialog() != true) { return; }
 
             try
             {
                 // Every '&' is escaped before deserializing so a raw ampersand in the file does
                 // not break the XML. An ampersand already written as an entity ends up escaped
                 // twice.
-                var svjImport = (SVJschuze)Serializer.Deserialize<SVJschuze>(File.ReadAllText(opf.FileName).Replace("&", "&amp;"));
+                var svjImport = Serializer.Deserialize<SVJschuze>(File.ReadAllText(opf.FileName).Replace("&", "&amp;"));
                 // Old data is removed only after deserialization succeeds, so a file that cannot
                 // be read leaves the current units and votes untouched.
                 foreach (var jednotka in Schuze.Jednotky.ToList())
@@ -378,8 +376,7 @@ namespace HlasovaniSVJ
             OpenFileDialog opf = new OpenFileDialog();
             opf.DefaultExt = ".csv";
             opf.Filter = "Dokumenty (*.csv,*.txt)|*.csv;*.txt";
-            var result1 = opf.ShowDialog();
-            if (result1 != true) { return; }
+            if (opf.ShowDialog() != true) { return; }
 
             try
             {
@@ -465,8 +462,8 @@ namespace HlasovaniSVJ
 
             // Field 1 is the unit's own share as "a/b", e.g. "125/10000" gives 125 and 10000 to
             // the constructor; a malformed value makes int.Parse throw and stops the import.
-            var c = data[1].Split('/')?.Select(int.Parse).ToArray();
-            var j = new Jednotka(data[0], c[0], c[1])
+            var podilJednotky = data[1].Split('/')?.Select(int.Parse).ToArray();
+            var j = new Jednotka(data[0], podilJednotky[0], podilJednotky[1])
             {
                 TypJednotky = data[2],
                 PodlaziJednotky = data[3],                
