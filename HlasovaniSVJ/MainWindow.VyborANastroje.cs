@@ -166,7 +166,7 @@ namespace HlasovaniSVJ
                 // single owner holding the whole share (1/1). A name matches only when it
                 // equals the first owner of an existing unit exactly, so extra spacing or
                 // different case in the name list creates a duplicate unit.
-                seznamClenuVyboru.Where(n => !(from n1 in this.SchuzeVyboru.Jednotky select n1.VlastniciJednotky[0].Jmeno).Contains(n)).ToList()
+                seznamClenuVyboru.Where(n => !(from jednotka in this.SchuzeVyboru.Jednotky select jednotka.VlastniciJednotky[0].Jmeno).Contains(n)).ToList()
                     .ForEach(x => this.SchuzeVyboru.Jednotky.Add(new Jednotka(this.SchuzeVyboru.Jednotky.Count.ToString(), 1, seznamClenuVyboru.Count)
                     {
                         VlastniciJednotky = new BindingList<Vlastnik>
@@ -186,7 +186,7 @@ namespace HlasovaniSVJ
                     // list. The candidates are read from Schuze but removed from SchuzeVyboru, so
                     // this step depends on both properties pointing to the same meeting while the
                     // committee vote is active.
-                    Schuze.Jednotky.Where(n => !(from n1 in seznamClenuVyboru select n1).Contains(n.VlastniciJednotky[0].Jmeno)).ToList()
+                    Schuze.Jednotky.Where(n => !(from clen in seznamClenuVyboru select clen).Contains(n.VlastniciJednotky[0].Jmeno)).ToList()
                         .ForEach(x => this.SchuzeVyboru.Jednotky.Remove(x));
                 }
                 // updatuju indexy jednotek, protože se pak mohli stát nekonzistentními
@@ -397,16 +397,16 @@ namespace HlasovaniSVJ
                     // container exist before the background is set. Rows that still return no
                     // container keep their old color.
                     this.GridJednotky.ScrollIntoView(item);
-                    DataGridRow baletkyRow = this.GridJednotky.ItemContainerGenerator.ContainerFromItem(item) as DataGridRow;
-                    if (baletkyRow != null)
+                    DataGridRow radekJednotky = this.GridJednotky.ItemContainerGenerator.ContainerFromItem(item) as DataGridRow;
+                    if (radekJednotky != null)
                     {
                         if (rychla_kontrola.JmenaVlastnikuNaOpravu.Contains(item))
                         {
-                            baletkyRow.Background = Brushes.OrangeRed;
+                            radekJednotky.Background = Brushes.OrangeRed;
                         }
                         else
                         {
-                            baletkyRow.Background = Brushes.White;
+                            radekJednotky.Background = Brushes.White;
                         }
                     }
                 }
@@ -539,9 +539,9 @@ namespace HlasovaniSVJ
         {
             try
             {
-                foreach (object obj in items.Items)
+                foreach (object polozka in items.Items)
                 {
-                    ItemsControl childControl = items.ItemContainerGenerator.ContainerFromItem(obj) as ItemsControl;
+                    ItemsControl childControl = items.ItemContainerGenerator.ContainerFromItem(polozka) as ItemsControl;
                     if (childControl != null)
                         ExpandAll(childControl, expand);
                     TreeViewItem item = childControl as TreeViewItem;
