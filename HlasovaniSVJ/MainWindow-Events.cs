@@ -105,9 +105,9 @@ namespace HlasovaniSVJ
         {
             try
             {
-                var otevrHlasovaciListek = new sestavy.SeznamJednotek(Schuze);
-                log.InfoFormat("Tisková sestava ({0})", otevrHlasovaciListek);
-                otevrHlasovaciListek.Show();
+                var sestava = new sestavy.SeznamJednotek(Schuze);
+                log.InfoFormat("Tisková sestava ({0})", sestava);
+                sestava.Show();
             }
             catch (Exception ex)
             {
@@ -120,9 +120,9 @@ namespace HlasovaniSVJ
         {
             try
             {
-                var otevrHlasovaciListek = new sestavy.SeznamBoduProgramu(Schuze);
-                log.InfoFormat("Tisková sestava ({0})", otevrHlasovaciListek);
-                otevrHlasovaciListek.Show();
+                var sestava = new sestavy.SeznamBoduProgramu(Schuze);
+                log.InfoFormat("Tisková sestava ({0})", sestava);
+                sestava.Show();
             }
             catch (Exception ex)
             {
@@ -135,9 +135,9 @@ namespace HlasovaniSVJ
         {
             try
             {
-                var otevrHlasovaciListek = new sestavy.SeznamOtazek(Schuze);
-                log.InfoFormat("Tisková sestava ({0})", otevrHlasovaciListek);
-                otevrHlasovaciListek.Show();
+                var sestava = new sestavy.SeznamOtazek(Schuze);
+                log.InfoFormat("Tisková sestava ({0})", sestava);
+                sestava.Show();
             }
             catch (Exception ex)
             {
@@ -174,9 +174,9 @@ namespace HlasovaniSVJ
         {
             try
             {
-                var otevrHlasovaciListek = new sestavy.PrezencniListina(Schuze);
-                log.InfoFormat("Tisková sestava ({0})", otevrHlasovaciListek);
-                otevrHlasovaciListek.Show();
+                var sestava = new sestavy.PrezencniListina(Schuze);
+                log.InfoFormat("Tisková sestava ({0})", sestava);
+                sestava.Show();
             }
             catch (Exception ex)
             {
@@ -189,9 +189,9 @@ namespace HlasovaniSVJ
         {
             try
             {
-                var otevrHlasovaciListek = new sestavy.Protokol(Schuze);
-                log.InfoFormat("Tisková sestava ({0})", otevrHlasovaciListek);
-                otevrHlasovaciListek.Show();
+                var sestava = new sestavy.Protokol(Schuze);
+                log.InfoFormat("Tisková sestava ({0})", sestava);
+                sestava.Show();
             }
             catch (Exception ex)
             {
@@ -206,9 +206,9 @@ namespace HlasovaniSVJ
             {
                 // The invitation settings window is shown modeless even though it has an owner, so
                 // the main window stays usable while it is open.
-                var otevrHlasovaciListek = new sestavy.PozvankaNastaveni { Owner = this };
-                log.InfoFormat("Tisková sestava ({0})", otevrHlasovaciListek);
-                otevrHlasovaciListek.Show();
+                var sestava = new sestavy.PozvankaNastaveni { Owner = this };
+                log.InfoFormat("Tisková sestava ({0})", sestava);
+                sestava.Show();
             }
             catch (Exception ex)
             {
@@ -693,14 +693,14 @@ namespace HlasovaniSVJ
             {
                 // GetPropertyValue returns UnsetValue when the selection mixes values; in that
                 // case the toggle button is shown unchecked.
-                object temp = mainRTB.Selection.GetPropertyValue(Inline.FontWeightProperty);
-                btnBold.IsChecked = (temp != DependencyProperty.UnsetValue) && (temp.Equals(System.Windows.FontWeights.Bold));
+                object hodnota = mainRTB.Selection.GetPropertyValue(Inline.FontWeightProperty);
+                btnBold.IsChecked = (hodnota != DependencyProperty.UnsetValue) && (hodnota.Equals(System.Windows.FontWeights.Bold));
 
-                temp = mainRTB.Selection.GetPropertyValue(Inline.FontStyleProperty);
-                btnItalic.IsChecked = (temp != DependencyProperty.UnsetValue) && (temp.Equals(FontStyles.Italic));
+                hodnota = mainRTB.Selection.GetPropertyValue(Inline.FontStyleProperty);
+                btnItalic.IsChecked = (hodnota != DependencyProperty.UnsetValue) && (hodnota.Equals(FontStyles.Italic));
 
-                temp = mainRTB.Selection.GetPropertyValue(Inline.TextDecorationsProperty);
-                btnUnderline.IsChecked = (temp != DependencyProperty.UnsetValue) && (temp.Equals(TextDecorations.Underline));
+                hodnota = mainRTB.Selection.GetPropertyValue(Inline.TextDecorationsProperty);
+                btnUnderline.IsChecked = (hodnota != DependencyProperty.UnsetValue) && (hodnota.Equals(TextDecorations.Underline));
             }
             catch (Exception ex)
             {
