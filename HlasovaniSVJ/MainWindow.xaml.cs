@@ -467,7 +467,7 @@ namespace HlasovaniSVJ
                         u.PodilZastupovanychJednotekJmenovatel = (int)podil.Item3;
 
                         // pokud neuložena nějaká jednotka, neuloží se jakHlasoval, tím pádem se přičte do nezodpovězeno
-                        if (u.ZastupovaneJednotky.Count < 1) u.JakHlasoval = 0;
+                        if (u.ZastupovaneJednotky.Count < 1) u.JakHlasoval = Ucastnik.Hlasovani.ZdrzelSe;
                     }
                 }
                 
