@@ -322,7 +322,7 @@ namespace HlasovaniSVJ
 					backgroundWorker.WorkerReportsProgress = true;
 					backgroundWorker.DoWork += VlozeniAutomatickehoZapisu;
 					backgroundWorker.ProgressChanged += backgroundWorker_ProgressChanged;
-					backgroundWorker.RunWorkerCompleted += backgroundWoker_RunWorkerCompleted;
+					backgroundWorker.RunWorkerCompleted += backgroundWorker_RunWorkerCompleted;
 					// The wait cursor is cleared in the completion handler.
 					Mouse.OverrideCursor = Cursors.Wait;
 					backgroundWorker.RunWorkerAsync();
@@ -403,7 +403,7 @@ namespace HlasovaniSVJ
 		/// Runs whether the work completed, was cancelled or failed. The bar is reset so the next
 		/// generation starts from zero.
 		/// </summary>
-		private void backgroundWoker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+		private void backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
 			progressWindow.Close();
 			progressWindow.progressBarNacitani.Value = 0f;
